@@ -1,0 +1,11 @@
+using System;
+
+namespace GlacialComponents.Controls
+{
+	/// <summary>
+	/// Arguments of the HoverEvent, which every list turns off (HoverEvents = false).
+	/// </summary>
+	public class HoverEventArgs : EventArgs
+	{
+	}
+}
