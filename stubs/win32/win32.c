@@ -37,3 +37,36 @@ unsigned short GetUserDefaultUILanguage(void)
     }
     return 0x0409;
 }
+
+/* Named pipes: this machine runs no service that creates a pipe, so opening one finds nothing
+ * (ERROR_FILE_NOT_FOUND), and no pipe can be created here. Calls on a handle fail with
+ * ERROR_INVALID_HANDLE, since no call ever hands out a valid one. Mono reads the error code
+ * from errno after a SetLastError call. */
+#include <errno.h>
+#include <stdint.h>
+#define ERROR_FILE_NOT_FOUND 2
+#define ERROR_INVALID_HANDLE 6
+#define ERROR_NOT_SUPPORTED 50
+#define INVALID_HANDLE_VALUE ((intptr_t)-1)
+
+static int fail(int error) { errno = error; return 0; }
+
+intptr_t CreateFileW(const void *name, unsigned access, unsigned share, void *security, unsigned creation, unsigned flags, intptr_t tmpl)
+{
+    fail(ERROR_FILE_NOT_FOUND);
+    return INVALID_HANDLE_VALUE;
+}
+int WaitNamedPipeW(const void *name, int timeout) { return fail(ERROR_FILE_NOT_FOUND); }
+intptr_t CreateNamedPipeW(const void *name, unsigned open, unsigned mode, unsigned max, unsigned out, unsigned in, unsigned timeout, void *security)
+{
+    fail(ERROR_NOT_SUPPORTED);
+    return INVALID_HANDLE_VALUE;
+}
+int ConnectNamedPipe(intptr_t h, void *overlapped) { return fail(ERROR_INVALID_HANDLE); }
+int DisconnectNamedPipe(intptr_t h) { return fail(ERROR_INVALID_HANDLE); }
+int ReadFile(intptr_t h, void *buffer, unsigned count, unsigned *done, void *overlapped) { *done = 0; return fail(ERROR_INVALID_HANDLE); }
+int WriteFile(intptr_t h, const void *buffer, unsigned count, unsigned *done, void *overlapped) { *done = 0; return fail(ERROR_INVALID_HANDLE); }
+int FlushFileBuffers(intptr_t h) { return fail(ERROR_INVALID_HANDLE); }
+int CloseHandle(intptr_t h) { return fail(ERROR_INVALID_HANDLE); }
+int InitializeSecurityDescriptor(void *descriptor, unsigned revision) { memset(descriptor, 0, 20); return 1; }
+int SetSecurityDescriptorDacl(void *descriptor, int present, void *dacl, int defaulted) { return 1; }
