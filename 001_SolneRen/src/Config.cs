@@ -12,6 +12,7 @@ using System.Collections.Generic;
 
 using Microsoft.Win32;
 using System.Management;
+using NorsaTo;
 
 namespace SolneRen
 {
@@ -20,6 +21,11 @@ namespace SolneRen
         static private RegistryKey AHKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alririo\\SolneRen");
         static private string UAT_VALUE = "UAT";
         public string szAlririoMsg = string.Empty;
+        public string sSIID = string.Empty;
+        public string FUBDLRString = string.Empty;
+        public string sCulture_Country = string.Empty;
+        public string sAppDeployInfo = string.Empty;
+        public string sFPResultFile = string.Empty;
 
         private const string KEY_VERSION = "Mfg";
         private const string KEY_CLASS = "Class";
@@ -39,6 +45,9 @@ namespace SolneRen
         private const string ALUDATA_FILE = "ALU_Config.xml";
         private const string INFO_DIR = "Info";
         private const string HIDDEN_FILE = "ALU_Hidden.xml";
+        private const string APPDEPLOY_FILE = "AppDeployInfo.xml";
+        private const string FPRESULT_FILE = "FixPackResult.xml";
+        private const string SIID_KEY = "Software\\Alririo\\ALU SIID";
 
         public string SSYMBOL_SPLIT = "|";
         public char   SSYMBOL_SPLIT_XML = '§';
@@ -554,6 +563,8 @@ namespace SolneRen
             sJobDir = Path.Combine(sBaseDir, JOB_DIR);
             sHistoryFile = Path.Combine(sBaseDir, HISTORY_FILE);
             sServerInfo = Path.Combine(sBaseDir, SERVER_FILE_LOCAL);
+            sAppDeployInfo = Path.Combine(sBaseDir, APPDEPLOY_FILE);
+            sFPResultFile = Path.Combine(sBaseDir, FPRESULT_FILE);
             sStatusDir = Path.Combine(sBaseDir, INFO_DIR);
             sHiddenFile = Path.Combine(sBaseDir, HIDDEN_FILE);
             sINIPath = Path.Combine(sBaseDir, INI_FILE);
@@ -579,9 +590,9 @@ namespace SolneRen
                     sw.Close();
                 }
 
-                FileSecurity fs = File.GetAccessControl(sINIPath);
                 if (VistaSecurity.IsVistaOrHigher())
                 {
+                    FileSecurity fs = File.GetAccessControl(sINIPath);
                     AuthorizationRuleCollection rules = fs.GetAccessRules(true, true, typeof(NTAccount));
                     foreach (FileSystemAccessRule rule in rules)
                     {
@@ -593,9 +604,11 @@ namespace SolneRen
 
             //check lang
             _GetSupportedLangID();
+            sCulture_Country = sCulture_F.Substring(sCulture_F.IndexOf('-') + 1);
 
             //get alu servers
             GetALUServers();     
+            GetServerMapping();
 
             sDriverXML = Path.Combine(sAlririoHttpServer, string.Format("{0}/{1}", this.sCulture_T, sSystemModel.Trim())) + string.Format("/{0}_{1}_{2}.xml", sSystemModel.Trim(), GetOSCode(), this.sCulture_T);
             sBIOSVersion = sBios;
@@ -629,6 +642,14 @@ namespace SolneRen
 
                 //Get Status
                 GetCurrentStatus();
+            }
+            catch (Exception)
+            {
+            }
+
+            try
+            {
+                sSIID = Registry.LocalMachine.OpenSubKey(SIID_KEY).GetValue("SIID").ToString();
             }
             catch (Exception)
             {
@@ -1043,6 +1064,103 @@ namespace SolneRen
             return false;
         }
 
+        /// <summary>
+        /// Turns "driver package -> hardware ids" into "hardware id -> versions offered for it",
+        /// the versions newest first, in the order the ids are first seen.
+        /// </summary>
+        public void NormalizeInfItemList(ref List<PrimitiveInfItem> lstPrimitive, ref List<NormInfItem> lstNorm)
+        {
+            lstNorm.Clear();
+            foreach (PrimitiveInfItem oInf in lstPrimitive)
+            {
+                foreach (string szHwId in oInf.slHwIds)
+                {
+                    NormInfItem oNorm = lstNorm.Find(delegate(NormInfItem o) { return o.szHwId == szHwId; });
+                    if (oNorm == null)
+                    {
+                        oNorm = new NormInfItem();
+                        oNorm.szHwId = szHwId;
+                        lstNorm.Add(oNorm);
+                    }
+                    if (!oNorm.slVersion.Contains(oInf.szVersion))
+                    {
+                        oNorm.slVersion.Add(oInf.szVersion);
+                    }
+                }
+            }
+            foreach (NormInfItem oNorm in lstNorm)
+            {
+                oNorm.slVersion.Sort(delegate(string a, string b) { return Common.IsVersionNewer(a, b) ? -1 : (Common.IsVersionNewer(b, a) ? 1 : 0); });
+            }
+        }
+
+        /// <summary>
+        /// The registry walk of CheckInfVersion for the normalized items: true (and bExact) when a
+        /// device of the mapped class has the newest offered version installed; bNewer when it
+        /// has a newer one.
+        /// </summary>
+        public bool CheckInfVersion_2(ref List<NormInfItem> lstNorm, string sClassType, out bool bExact, out bool bNewer)
+        {
+            bExact = false;
+            bNewer = false;
+            if (slClassMapping.ContainsKey(sClassType) == false)
+                return false;
+            string sClassCheck = (string)slClassMapping[sClassType];
+
+            foreach (NormInfItem oItem in lstNorm)
+            {
+                try
+                {
+                    RegistryKey rkDevice = Registry.LocalMachine.OpenSubKey(LOCALDRIVERS).OpenSubKey(oItem.szHwId);
+                    string[] saHWMapping = rkDevice.GetSubKeyNames();
+                    if (saHWMapping.Length == 0)
+                        continue;
+                    RegistryKey rkInstance = rkDevice.OpenSubKey(saHWMapping[0]);
+                    object oClass = rkInstance.GetValue(KEY_CLASS);
+                    object oDriver = rkInstance.GetValue(KEY_DRIVER);
+                    if (oClass == null || oDriver == null || oClass.ToString().ToUpper(Common.stCultureInfo_enUS) != sClassCheck)
+                        continue;
+                    string[] saTmp = oDriver.ToString().Split('\\');
+                    if (saTmp.Length != 2)
+                        continue;
+                    string sVer = Common.FormatVersion_Driver(Registry.LocalMachine.OpenSubKey(SYSTEM_CCS_CONTROL_CLS).OpenSubKey(saTmp[0]).OpenSubKey(saTmp[1]).GetValue("DriverVersion").ToString());
+                    if (sVer == oItem.slVersion[0])
+                    {
+                        bExact = true;
+                        return true;
+                    }
+                    if (Common.IsVersionNewer(sVer, oItem.slVersion[0]))
+                        bNewer = true;
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Makes szAlririoMsg, the download URL's query start, valid again in a process that did
+        /// not check: the Msg of the saved server XML's first section, else "?SN=".
+        /// </summary>
+        public void regainAlririoMsg()
+        {
+            if (szAlririoMsg != string.Empty)
+                return;
+            szAlririoMsg = "?SN=";
+            try
+            {
+                XmlDocument objXml = new XmlDocument();
+                objXml.Load(sServerInfo);
+                string sMsg = objXml.DocumentElement.ChildNodes[0].Attributes["Msg"].Value;
+                if (sMsg != string.Empty)
+                    szAlririoMsg = sMsg;
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         public void CleanHWID()
         {
             this.alLocalHWID.Clear();
@@ -1360,9 +1478,9 @@ namespace SolneRen
         {
             try
             {
-                FileSecurity fs = File.GetAccessControl(sINIPath);
                 if (VistaSecurity.IsVistaOrHigher())
                 {
+                    FileSecurity fs = File.GetAccessControl(sINIPath);
                     AuthorizationRuleCollection rules = fs.GetAccessRules(true, true, typeof(NTAccount));
                     foreach (FileSystemAccessRule rule in rules)
                     {
@@ -1448,7 +1566,7 @@ namespace SolneRen
                     szType = "32";
                 }
 
-                FileStream fs = new FileStream(Config.ALUDATA_FILE, FileMode.Open, FileAccess.Read);
+                FileStream fs = new FileStream(sDataFile, FileMode.Open, FileAccess.Read);
                 StreamReader sr = new StreamReader(fs);
                 string xmlContents = sr.ReadToEnd();
                 sr.Close();

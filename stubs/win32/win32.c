@@ -70,3 +70,131 @@ int FlushFileBuffers(intptr_t h) { return fail(ERROR_INVALID_HANDLE); }
 int CloseHandle(intptr_t h) { return fail(ERROR_INVALID_HANDLE); }
 int InitializeSecurityDescriptor(void *descriptor, unsigned revision) { memset(descriptor, 0, 20); return 1; }
 int SetSecurityDescriptorDacl(void *descriptor, int present, void *dacl, int defaulted) { return 1; }
+
+/* Get/WritePrivateProfileString: real INI files ("[section]" lines, "key=value" lines, ";"
+ * comments), section and key names matched without regard to case. A Windows path's
+ * backslashes are taken as slashes. */
+#include <stdio.h>
+#include <strings.h>
+#include <ctype.h>
+
+static void unix_path(const char *path, char *out, size_t size)
+{
+    size_t i;
+    for (i = 0; path[i] && i + 1 < size; i++)
+        out[i] = path[i] == '\\' ? '/' : path[i];
+    out[i] = '\0';
+}
+
+static char *read_all(const char *path)
+{
+    char p[4096];
+    unix_path(path, p, sizeof p);
+    FILE *f = fopen(p, "rb");
+    if (!f)
+        return NULL;
+    fseek(f, 0, SEEK_END);
+    long n = ftell(f);
+    fseek(f, 0, SEEK_SET);
+    char *text = malloc(n + 1);
+    n = (long)fread(text, 1, n, f);
+    text[n] = '\0';
+    fclose(f);
+    return text;
+}
+
+/* Trims [*s, *e) of blanks. */
+static void trim(const char **s, const char **e)
+{
+    while (*s < *e && isspace((unsigned char)**s)) (*s)++;
+    while (*e > *s && isspace((unsigned char)(*e)[-1])) (*e)--;
+}
+
+static int same(const char *s, const char *e, const char *name)
+{
+    return (size_t)(e - s) == strlen(name) && strncasecmp(s, name, e - s) == 0;
+}
+
+/* Finds key in section: sets [*vs, *ve) to its value and [*ls, *le) to its line; the end of the
+ * section's last line in *send (NULL when there is no such section). */
+static int find_key(const char *text, const char *section, const char *key,
+                    const char **vs, const char **ve, const char **ls, const char **le, const char **send)
+{
+    int in = 0;
+    *send = NULL;
+    for (const char *line = text; *line; ) {
+        const char *end = strchr(line, '\n');
+        if (!end) end = line + strlen(line);
+        const char *s = line, *e = end;
+        trim(&s, &e);
+        if (s < e && *s == '[') {
+            const char *n = s + 1, *ne = memchr(s, ']', e - s);
+            if (ne) { trim(&n, &ne); in = same(n, ne, section); }
+            if (in) *send = *end ? end + 1 : end;
+        } else if (in) {
+            *send = *end ? end + 1 : end;
+            const char *eq = memchr(s, '=', e - s);
+            if (s < e && *s != ';' && eq) {
+                const char *k = s, *ke = eq;
+                trim(&k, &ke);
+                if (same(k, ke, key)) {
+                    *vs = eq + 1; *ve = e; trim(vs, ve);
+                    *ls = line; *le = *end ? end + 1 : end;
+                    return 1;
+                }
+            }
+        }
+        line = *end ? end + 1 : end;
+    }
+    return 0;
+}
+
+int GetPrivateProfileString(const char *section, const char *key, const char *def, char *buf, int size, const char *path)
+{
+    const char *vs = def, *ve = def ? def + strlen(def) : def, *ls, *le, *send;
+    char *text = read_all(path);
+    if (text && find_key(text, section, key, &vs, &ve, &ls, &le, &send) == 0) {
+        vs = def; ve = def ? def + strlen(def) : def;
+    }
+    int n = 0;
+    if (size > 0) {
+        n = vs ? (int)(ve - vs) : 0;
+        if (n > size - 1) n = size - 1;
+        if (n > 0) memcpy(buf, vs, n);
+        buf[n] = '\0';
+    }
+    free(text);
+    return n;
+}
+
+long WritePrivateProfileString(const char *section, const char *key, const char *value, const char *path)
+{
+    char p[4096];
+    const char *vs, *ve, *ls, *le, *send;
+    char *text = read_all(path);
+    if (!text) text = calloc(1, 1);
+    unix_path(path, p, sizeof p);
+    FILE *f = fopen(p, "wb");
+    if (!f) { free(text); return 0; }
+    if (find_key(text, section, key, &vs, &ve, &ls, &le, &send)) {
+        fwrite(text, 1, ls - text, f);
+        fprintf(f, "%s=%s\r\n", key, value);
+        fputs(le, f);
+    } else if (send) {
+        fwrite(text, 1, send - text, f);
+        if (send > text && send[-1] != '\n') fputs("\r\n", f);
+        fprintf(f, "%s=%s\r\n", key, value);
+        fputs(send, f);
+    } else {
+        fputs(text, f);
+        if (*text && text[strlen(text) - 1] != '\n') fputs("\r\n", f);
+        fprintf(f, "[%s]\r\n%s=%s\r\n", section, key, value);
+    }
+    fclose(f);
+    free(text);
+    return 1;
+}
+
+/* IsOS (shlwapi ordinal 437): this machine is none of the Windows editions asked about. */
+int IsOS(unsigned os) __asm__("\"#437\"");
+int IsOS(unsigned os) { return 0; }

@@ -4,6 +4,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Net;
 using GlacialComponents.Controls;
+using SolneRen;
 
 namespace NorsaTo
 {

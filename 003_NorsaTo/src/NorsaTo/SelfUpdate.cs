@@ -6,6 +6,7 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using SolneRen;
 
 namespace NorsaTo
 {

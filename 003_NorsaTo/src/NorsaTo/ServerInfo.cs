@@ -8,6 +8,7 @@ namespace NorsaTo
     using System.Security.Principal;
     using System.Collections;
     using System.Collections.Generic;
+    using SolneRen;
     internal class ServerInfo
     {
         private const string TYPE_BIOS = "BIOS";
@@ -310,9 +311,9 @@ namespace NorsaTo
                         ServerResult = ServerResult.Trim('\0');
                         srw.Write(ServerResult);
                         srw.Close();
-                        FileSecurity fSecurity = File.GetAccessControl(oConfig.sServerInfo + "_ori.xml");
                         if (VistaSecurity.IsVistaOrHigher())
                         {
+                            FileSecurity fSecurity = File.GetAccessControl(oConfig.sServerInfo + "_ori.xml");
                             AuthorizationRuleCollection authRules = fSecurity.GetAccessRules(true, true, typeof(NTAccount));
                             foreach (FileSystemAccessRule r in authRules)
                             {
@@ -384,9 +385,9 @@ namespace NorsaTo
 
 
                 xmlDriverDoc.Save(oConfig.sServerInfo + "_debug.xml");
-                FileSecurity fSecurity2 = File.GetAccessControl(oConfig.sServerInfo + "_debug.xml");
                 if (VistaSecurity.IsVistaOrHigher())
                 {
+                    FileSecurity fSecurity2 = File.GetAccessControl(oConfig.sServerInfo + "_debug.xml");
                     AuthorizationRuleCollection authRules = fSecurity2.GetAccessRules(true, true, typeof(NTAccount));
                     foreach (FileSystemAccessRule r in authRules)
                     {
@@ -460,9 +461,9 @@ namespace NorsaTo
 
                 xmlDriverDoc.Save(oConfig.sServerInfo);
 
-                FileSecurity fSecurity3 = File.GetAccessControl(oConfig.sServerInfo);
                 if (VistaSecurity.IsVistaOrHigher())
                 {
+                    FileSecurity fSecurity3 = File.GetAccessControl(oConfig.sServerInfo);
                     AuthorizationRuleCollection authRules = fSecurity3.GetAccessRules(true, true, typeof(NTAccount));
                     foreach (FileSystemAccessRule r in authRules)
                     {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Security.Cryptography;
+using SolneRen;
 
 namespace NorsaTo
 {

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Security.Principal;
 using System.Windows.Forms;
 using System.Diagnostics;
+using SolneRen;
 
 namespace NorsaTo
 {
@@ -243,8 +244,9 @@ namespace NorsaTo
         /// <returns>TRUE if running on Vista</returns>
         public static bool IsVistaOrHigher()
         {
-            // Major version 6 is Vista; every later release reports 6 or more.
-            return (Environment.OSVersion.Version.Major >= 6);
+            // Major version 6 is Vista; every later release reports 6 or more. Elsewhere (Mono on
+            // Linux) the version is the kernel's, so only Windows NT counts.
+            return (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6);
         }
 
         /// <summary>

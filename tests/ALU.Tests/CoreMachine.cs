@@ -1,0 +1,122 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Microsoft.Win32;
+using NorsaTo;
+using SolneRen;
+
+namespace ALU.Tests
+{
+    /// <summary>
+    /// The demo machine of stubs/machine for the core running in the test process: its registry
+    /// (a copy made once per run), WMI data, the program's data folder, an installed folder with
+    /// ALU_Config.xml, and an update server stand-in on a port of its own.
+    /// </summary>
+    internal sealed class CoreMachine : IDisposable
+    {
+        public static readonly string Repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
+        public static readonly string DataDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Alririo");
+        public const string LiveUpdater = @"SOFTWARE\Alririo\Live Updater";
+        public const string DriverKey = @"SYSTEM\CurrentControlSet\Control\Class\{4d36e968-e325-11ce-bfc1-08002be10318}\0000";
+        public const string ToolKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{6F1C2A3B-4D5E-4F60-8172-93A4B5C6D7E8}";
+
+        static CoreMachine()
+        {
+            string registry = Path.Combine(Path.GetTempPath(), "alu-tests-registry-" + Guid.NewGuid().ToString("N"));
+            Copy(Path.Combine(Repo, "stubs/machine/registry"), registry);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            Environment.SetEnvironmentVariable("WMI_DATA", Path.Combine(Repo, "stubs/machine/wmi.xml"));
+        }
+
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "alu-tests-" + Guid.NewGuid().ToString("N"));
+        public readonly string Content;
+        public readonly int Port = FreePort();
+        private UpdateServer.UpdateServer server;
+
+        public CoreMachine()
+        {
+            Content = Path.Combine(Root, "content");
+            Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "content"), Content);
+            string installed = Path.Combine(Root, "installed");
+            Directory.CreateDirectory(installed);
+            File.WriteAllText(Path.Combine(installed, "ALU_Config.xml"),
+                File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALU_Config.xml")).Replace("127.0.0.1:8089", "127.0.0.1:" + Port));
+            if (Directory.Exists(DataDir))
+                Directory.Delete(DataDir, true);
+            Registry.CurrentUser.DeleteSubKeyTree(LiveUpdater, false);
+            Set(LiveUpdater, "InstalledPath", installed);
+            Set(DriverKey, "DriverVersion", "8.15.10.2342");
+            Set(ToolKey, "DisplayVersion", "2.0");
+            server = StartServer(Content, Port);
+        }
+
+        public static void Set(string hklmKey, string name, string value)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(hklmKey))
+                key.SetValue(name, value);
+        }
+
+        public static UpdateServer.UpdateServer StartServer(string content, int port)
+        {
+            return new UpdateServer.UpdateServer(port, content);
+        }
+
+        public void StopServer()
+        {
+            server.Dispose();
+        }
+
+        /// <summary>Loads the configuration as the window does, in English.</summary>
+        public Config Load()
+        {
+            Config config = null;
+            Ui.WithLocale("en_US.UTF-8", () =>
+            {
+                config = new Config();
+                config.LoadConfig(BrandName.ALRIRIO);
+            });
+            return config;
+        }
+
+        /// <summary>Checks for updates as the window's worker does; null when no list was made.</summary>
+        public ArrayList Check(Config config, ServerInfo info)
+        {
+            ArrayList list = null;
+            info.CheckforUpdate(ref config, ref list);
+            return list;
+        }
+
+        public string StatusFile(Config config)
+        {
+            return Path.Combine(config.sStatusDir, "ALU_Status_0.txt");
+        }
+
+        public static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        public static void Copy(string from, string to)
+        {
+            foreach (string dir in Directory.GetDirectories(from, "*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(dir.Replace(from, to));
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+                File.Copy(file, file.Replace(from, to), true);
+        }
+
+        public void Dispose()
+        {
+            server.Dispose();
+            if (Directory.Exists(DataDir))
+                Directory.Delete(DataDir, true);
+            Directory.Delete(Root, true);
+        }
+    }
+}
