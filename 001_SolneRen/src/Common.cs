@@ -74,6 +74,35 @@ namespace SolneRen
             return long.TryParse(sPart.Trim(), out lValue) ? lValue : 0;
         }
 
+        /// <summary>
+        /// A size for people to read: "512 Bytes", "1.5 KB", "23.4 MB".
+        /// </summary>
+        public static string ConvertBytes(double dBytes)
+        {
+            string[] saUnits = { "Bytes", "KB", "MB", "GB", "TB" };
+            int nUnit = 0;
+            while (dBytes >= 1024 && nUnit < saUnits.Length - 1)
+            {
+                dBytes /= 1024;
+                nUnit++;
+            }
+            return (nUnit == 0 ? dBytes.ToString("0") : dBytes.ToString("0.0")) + " " + saUnits[nUnit];
+        }
+
+        /// <summary>
+        /// ConvertBytes of a size in bytes given as text (commas allowed); text that is no number
+        /// is shown as it is.
+        /// </summary>
+        public static string DisplayBytes(string sBytes)
+        {
+            double dBytes;
+            if (double.TryParse(sBytes.Replace(",", string.Empty), NumberStyles.Float, CultureInfo.InvariantCulture, out dBytes))
+            {
+                return ConvertBytes(dBytes);
+            }
+            return sBytes;
+        }
+
         public static byte[] GetStringSHA1HashCode(string sText)
         {
             using (SHA1 sha1 = SHA1.Create())

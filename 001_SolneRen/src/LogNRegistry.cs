@@ -128,6 +128,14 @@ namespace SolneRen
         }
 
         /// <summary>
+        /// True once the user agreed to the licence.
+        /// </summary>
+        public static bool GetRegistry_EULA()
+        {
+            return GetValue("EULA", string.Empty) == "1";
+        }
+
+        /// <summary>
         /// How many updates the last check listed.
         /// </summary>
         public static string GetRegistry_MainCount()

@@ -11,6 +11,11 @@ namespace System.Management
             className = path.Substring(path.LastIndexOf(':') + 1);
         }
 
+        /// <summary>
+        /// Where and how the class is reached; only its options are set (EnablePrivileges).
+        /// </summary>
+        public ManagementScope Scope { get; } = new ManagementScope();
+
         public ManagementObjectCollection GetInstances()
         {
             return new ManagementObjectCollection(WmiData.Instances(className));

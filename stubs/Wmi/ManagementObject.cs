@@ -1,6 +1,6 @@
 // Stand-in for WMI: one instance of a class, read from the $WMI_DATA file (see WmiData.cs), or a
 // disk named by its path (win32_logicaldisk.deviceid="c:") and read by Get(): its FreeSpace is the
-// real free space of the drive that holds "/".
+// real free space of the drive that holds "/". Methods are recorded, never performed.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
@@ -11,9 +11,11 @@ namespace System.Management
     {
         private readonly Dictionary<string, object> properties;
         private readonly string path;
+        private readonly string className;
 
-        internal ManagementObject(Dictionary<string, object> properties)
+        internal ManagementObject(string className, Dictionary<string, object> properties)
         {
+            this.className = className;
             this.properties = properties;
         }
 
@@ -49,6 +51,16 @@ namespace System.Management
                 object value;
                 return properties.TryGetValue(propertyName, out value) ? value : null;
             }
+        }
+
+        /// <summary>
+        /// Records the call ("Class.Method" on a line of $WMI_DATA.calls) and performs nothing:
+        /// a Reboot reboots no machine.
+        /// </summary>
+        public object InvokeMethod(string methodName, object[] args, object options)
+        {
+            File.AppendAllText(Environment.GetEnvironmentVariable("WMI_DATA") + ".calls", className + "." + methodName + Environment.NewLine);
+            return 0u;
         }
 
         public void Dispose()

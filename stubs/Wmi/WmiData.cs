@@ -17,7 +17,7 @@ namespace System.Management
                 return new List<ManagementObject>();
             return XDocument.Load(file).Root.Elements()
                 .Where(e => string.Equals(e.Name.LocalName, className, StringComparison.OrdinalIgnoreCase))
-                .Select(e => new ManagementObject(e.Attributes().ToDictionary(a => a.Name.LocalName, a => (object)a.Value, StringComparer.OrdinalIgnoreCase)))
+                .Select(e => new ManagementObject(e.Name.LocalName, e.Attributes().ToDictionary(a => a.Name.LocalName, a => (object)a.Value, StringComparer.OrdinalIgnoreCase)))
                 .ToList();
         }
     }

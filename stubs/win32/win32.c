@@ -198,3 +198,11 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
 /* IsOS (shlwapi ordinal 437): this machine is none of the Windows editions asked about. */
 int IsOS(unsigned os) __asm__("\"#437\"");
 int IsOS(unsigned os) { return 0; }
+
+/* System menu and window messages (user32): windows here have no system menu, and no other
+ * program sends them messages, so these find nothing: no menu, no earlier item state (-1), no
+ * result. */
+void *GetSystemMenu(void *hwnd, int revert) { return NULL; }
+int EnableMenuItem(void *menu, int id, int enable) { return -1; }
+unsigned SendMessage(void *hwnd, unsigned msg, unsigned wparam, unsigned lparam) { return 0; }
+int PostMessage(void *hwnd, unsigned msg, void *wparam, void *lparam) { return 0; }

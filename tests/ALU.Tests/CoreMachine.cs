@@ -18,6 +18,7 @@ namespace ALU.Tests
     {
         public static readonly string Repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
         public static readonly string DataDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Alririo");
+        static readonly string[] BrandDirs = { "Alririo", "Gateway", "Calmelix Bell", "pelraVo" };
         public const string LiveUpdater = @"SOFTWARE\Alririo\Live Updater";
         public const string DriverKey = @"SYSTEM\CurrentControlSet\Control\Class\{4d36e968-e325-11ce-bfc1-08002be10318}\0000";
         public const string ToolKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\{6F1C2A3B-4D5E-4F60-8172-93A4B5C6D7E8}";
@@ -43,9 +44,13 @@ namespace ALU.Tests
             Directory.CreateDirectory(installed);
             File.WriteAllText(Path.Combine(installed, "ALU_Config.xml"),
                 File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALU_Config.xml")).Replace("127.0.0.1:8089", "127.0.0.1:" + Port));
-            if (Directory.Exists(DataDir))
-                Directory.Delete(DataDir, true);
+            CleanData();
             Registry.CurrentUser.DeleteSubKeyTree(LiveUpdater, false);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(LiveUpdater))
+            {
+                key.DeleteValue("EULA", false);
+                key.DeleteValue("BrandName", false);
+            }
             Set(LiveUpdater, "InstalledPath", installed);
             Set(DriverKey, "DriverVersion", "8.15.10.2342");
             Set(ToolKey, "DisplayVersion", "2.0");
@@ -93,6 +98,16 @@ namespace ALU.Tests
             return Path.Combine(config.sStatusDir, "ALU_Status_0.txt");
         }
 
+        static void CleanData()
+        {
+            foreach (string brand in BrandDirs)
+            {
+                string dir = Path.Combine(Path.GetDirectoryName(DataDir), brand);
+                if (Directory.Exists(dir))
+                    Directory.Delete(dir, true);
+            }
+        }
+
         public static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
@@ -114,8 +129,7 @@ namespace ALU.Tests
         public void Dispose()
         {
             server.Dispose();
-            if (Directory.Exists(DataDir))
-                Directory.Delete(DataDir, true);
+            CleanData();
             Directory.Delete(Root, true);
         }
     }

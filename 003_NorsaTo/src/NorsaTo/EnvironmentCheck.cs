@@ -4,6 +4,7 @@ using Microsoft.Win32;
 using System.Threading;
 using System.Globalization;
 using System.Security.Principal;
+using SolneRen;
 
 namespace NorsaTo
 {
@@ -564,9 +565,9 @@ namespace NorsaTo
             if (strValue.ToLower(Common.stCultureInfo_enUS).Contains("gate"))
             { return BrandName.GATEWAY; }
             if (strValue.ToLower(Common.stCultureInfo_enUS).Contains("pack"))
-            { return BrandName.PACKARDBELL; }
+            { return BrandName.CALMELIXBELL; }
             if (strValue.ToLower(Common.stCultureInfo_enUS).Contains("emac"))
-            { return BrandName.EMACHINES; }
+            { return BrandName.PELRAVO; }
             if (strValue.ToLower(Common.stCultureInfo_enUS).Contains("founder"))
             { return BrandName.FOUNDER; }
             
@@ -588,12 +589,12 @@ namespace NorsaTo
                 _frm_AppName = _frm_AppName.Replace("Alririo ", "Gateway ");
                 return;
             }
-            if (_brand == BrandName.PACKARDBELL)
+            if (_brand == BrandName.CALMELIXBELL)
             {
                 _frm_AppName = _frm_AppName.Replace("Alririo ", "Packard Bell ");
                 return;
             }
-            if (_brand == BrandName.EMACHINES)
+            if (_brand == BrandName.PELRAVO)
             {
                 _frm_AppName = _frm_AppName.Replace("Alririo ", "eMachines ");
                 return;

@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 using System.Drawing;
 using Microsoft.Win32;
 using System.Diagnostics;
+using SolneRen;
 
 namespace NorsaTo
 {

@@ -1,19 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using SolneRen;
 
 namespace NorsaTo
 {
-    public class HistoryRec
-    {
-        public string[] m_saNodeInfo;
-        public string m_szOpDate = string.Empty; //Operation date
-        public string m_szOpDateDetail = string.Empty;
-        public string m_szReInstallable = string.Empty;  // 是否可重安裝。 反正本機正確的檔案路徑裡找不到檔案，是無法重安裝。
-        public string m_szHide = string.Empty;
-        public string m_szLocalFilePath = string.Empty;  // 本機正確的檔案路徑。
-    }
-   
     public partial class frmHistoryDetail : Form
     {
         private frmUpdater m_owner = null;

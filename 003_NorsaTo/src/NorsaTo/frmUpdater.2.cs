@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using GlacialComponents.Controls;
 using Microsoft.Win32;
 using NorsaTo.Properties;
+using SolneRen;
 namespace NorsaTo
 {
     public partial class frmUpdater : Form

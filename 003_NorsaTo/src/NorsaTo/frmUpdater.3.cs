@@ -13,10 +13,7 @@ using System.Management;
 using AppModule;
 using AppModule.NamedPipes;
 using AppModule.InterProcessComm;
-using AppModule.Threading;
-using AppModule.Xml;
-using AppModule.Convertions;
-using AppModule.Hotfixs;
+using SolneRen;
 
 namespace NorsaTo
 {
@@ -499,7 +496,7 @@ namespace NorsaTo
                 // A first line starting with a NUL character marks the record file as corrupt. The
                 // file is deleted, the status is reset to "0" and ActionFlow runs again, which
                 // starts a fresh check through Status0.
-                if (sLine[0].StartsWith("\0"))
+                if (sLine[0].StartsWith("\0", StringComparison.Ordinal))
                 {
                     LogNRegistry.Log2File("", "file error :" + sFilePathName, "Status1_V1()");
                     File.Delete(Path.Combine(oConfig.sStatusDir, sFilePathName));
@@ -615,7 +612,7 @@ namespace NorsaTo
                     {
                         // Same corrupt-file rule as in Status1_V1: delete, reset to status "0" and
                         // restart the flow before any download begins.
-                        if (sLine2[0].StartsWith("\0"))
+                        if (sLine2[0].StartsWith("\0", StringComparison.Ordinal))
                         {
                             LogNRegistry.Log2File("", "Status 1 record file : startwith 0", "Status2()");
                             File.Delete(Path.Combine(oConfig.sStatusDir, sFilePathName));
@@ -750,7 +747,7 @@ namespace NorsaTo
                 {
                     // Same corrupt-file rule: nothing is installed from a file whose first line
                     // starts with NUL.
-                    if (sLine[0].StartsWith("\0"))
+                    if (sLine[0].StartsWith("\0", StringComparison.Ordinal))
                     {
                         LogNRegistry.Log2File("", "file error :" + sFilePathName, "Status3()");
                         File.Delete(Path.Combine(oConfig.sStatusDir, sFilePathName));

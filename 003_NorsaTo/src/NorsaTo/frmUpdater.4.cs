@@ -14,6 +14,7 @@ using System.Security.Cryptography;
 using GlacialComponents.Controls;
 using SharpBits.Base;
 using System.Runtime.InteropServices;
+using SolneRen;
 
 namespace NorsaTo
 {
@@ -854,7 +855,7 @@ namespace NorsaTo
                         File.Delete(Path.Combine(oConfig.sStatusDir, "BITS_Rec.txt"));
                         LogNRegistry.Log2File(this.GetType().Name, "BITS_Rec.txt delete : length 0", "DownloadItem()");
                     }
-                    else if (arrInfo[0].StartsWith("\0"))
+                    else if (arrInfo[0].StartsWith("\0", StringComparison.Ordinal))
                     {
                         File.Delete(Path.Combine(oConfig.sStatusDir, "BITS_Rec.txt"));
                         LogNRegistry.Log2File(this.GetType().Name, "BITS_Rec.txt delete : startwith 0", "DownloadItem()");

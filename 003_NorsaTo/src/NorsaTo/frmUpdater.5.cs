@@ -20,6 +20,7 @@ using System.Threading;
 using GlacialComponents.Controls;
 using SharpBits.Base;
 using NorsaTo.Properties;
+using SolneRen;
 
 namespace NorsaTo
 {
@@ -800,13 +801,15 @@ namespace NorsaTo
             try
             {
                 webBrowser_help.Url = new Uri(Path.Combine(oConfig.sInstalledDir, szHelpFile));
-                webBrowser_help.Document.Encoding = "utf-8";
+                if (webBrowser_help.Document != null)
+                    webBrowser_help.Document.Encoding = "utf-8";
             }
             catch (Exception ex)
             {
                 // If the localized page fails to load, fall back to the English help page.
                 webBrowser_help.Url = new Uri(Path.Combine(oConfig.sInstalledDir, @"Help\Help_en.htm"));
-                webBrowser_help.Document.Encoding = "utf-8";
+                if (webBrowser_help.Document != null)
+                    webBrowser_help.Document.Encoding = "utf-8";
             }
         }
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Management;
 using System.Threading;
 using System.Xml;
+using SolneRen;
 
 namespace NorsaTo
 {

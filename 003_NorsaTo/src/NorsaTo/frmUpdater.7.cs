@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Resources;
 using System.Threading;
 using Microsoft.Win32;
-using Alririo_ALU_Core;
+using SolneRen;
 using GlacialComponents.Controls;
 
 namespace NorsaTo

@@ -4,7 +4,7 @@ using Microsoft.Win32;
 using System.Net.NetworkInformation;
 using System.Management;
 using System.Security.Principal;
-using NorsaTo.Core_Cs;
+using SolneRen;
 using NorsaTo.Properties;
 
 namespace NorsaTo

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using NorsaTo.Properties;
 using SharpBits.Base;
+using SolneRen;
 
 namespace NorsaTo
 {
@@ -272,6 +273,8 @@ namespace NorsaTo
         private Label labelFn5;
         private string sInstall = string.Empty;
         private int _iDisplayIcon = 1;
+        // U+202D, left-to-right override: text after it runs left to right.
+        private const string LRO = "\u202D";
 
         [DllImport("user32")]
         public static extern uint SendMessage(IntPtr hWnd, uint msg, uint wParam, uint lParam);
