@@ -206,3 +206,26 @@ void *GetSystemMenu(void *hwnd, int revert) { return NULL; }
 int EnableMenuItem(void *menu, int id, int enable) { return -1; }
 unsigned SendMessage(void *hwnd, unsigned msg, unsigned wparam, unsigned lparam) { return 0; }
 int PostMessage(void *hwnd, unsigned msg, void *wparam, void *lparam) { return 0; }
+
+/* mouse_event (user32): the left-button and wheel events are injected into the X display with
+ * XTest, at the pointer, as Windows injects them into the input stream. */
+#include <X11/Xlib.h>
+#include <X11/extensions/XTest.h>
+
+void mouse_event(unsigned flags, unsigned dx, unsigned dy, unsigned data, void *extra)
+{
+    Display *d = XOpenDisplay(NULL);
+    if (!d)
+        return;
+    if (flags & 0x0002) /* MOUSEEVENTF_LEFTDOWN */
+        XTestFakeButtonEvent(d, 1, True, CurrentTime);
+    if (flags & 0x0004) /* MOUSEEVENTF_LEFTUP */
+        XTestFakeButtonEvent(d, 1, False, CurrentTime);
+    if (flags & 0x0800) /* MOUSEEVENTF_WHEEL: data is the signed distance, 120 a notch */
+        for (int n = (int)data / 120, i = 0; i < (n < 0 ? -n : n); i++) {
+            XTestFakeButtonEvent(d, n > 0 ? 4 : 5, True, CurrentTime);
+            XTestFakeButtonEvent(d, n > 0 ? 4 : 5, False, CurrentTime);
+        }
+    XFlush(d);
+    XCloseDisplay(d);
+}

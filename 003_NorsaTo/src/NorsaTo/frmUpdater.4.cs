@@ -692,7 +692,7 @@ namespace NorsaTo
             {
                 string sName = glList_S1_Diff.Items[e.ItemIndex].SubItems[2].Text;
                 string sDriverVer = glList_S1_Diff.Items[e.ItemIndex].SubItems[3].Text;
-                string sDetail = ((GlacialList)source).FocusedItem.SubItems[6].Text;
+                string sDetail = ((GlacialList)source).FocusedItem.SubItems[7].Text;
                 sDetail = sDetail.Replace("^nl;", "\r\n");
 
                 txt_S1_Detail.Text = sDetail;

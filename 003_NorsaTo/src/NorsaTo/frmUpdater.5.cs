@@ -494,10 +494,10 @@ namespace NorsaTo
             }
             w.WriteEndElement();
             w.Close();
-            FileSecurity fileSecurity = File.GetAccessControl(oConfig.sHistoryFile);
             // On Vista or later, every identity already in the file's ACL is given FullControl, so
             // other accounts can rewrite the file.
             if (!VistaSecurity.IsVistaOrHigher()) return;
+            FileSecurity fileSecurity = File.GetAccessControl(oConfig.sHistoryFile);
             AuthorizationRuleCollection rules = fileSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount));
             foreach (FileSystemAccessRule eachRule in rules)
             {
@@ -884,8 +884,8 @@ namespace NorsaTo
             }
             w.WriteEndElement();
             w.Close();
-            FileSecurity fileSecurity = File.GetAccessControl(oConfig.sHiddenFile);
             if (!VistaSecurity.IsVistaOrHigher()) return;
+            FileSecurity fileSecurity = File.GetAccessControl(oConfig.sHiddenFile);
             AuthorizationRuleCollection rules = fileSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount));
             foreach (FileSystemAccessRule eachRule in rules)
             {

@@ -102,7 +102,7 @@ namespace NorsaTo
         {
             if (e.ItemIndex >= 0)
             {
-                string tmp = ((GlacialComponents.Controls.GlacialList)source).FocusedItem.SubItems[5].Text;
+                string tmp = ((GlacialComponents.Controls.GlacialList)source).FocusedItem.SubItems[4].Text;
                 tmp = tmp.Replace("^nl;", "\r\n");
                 this.txt_Hide_Detail.Text = tmp;
             }
@@ -227,6 +227,7 @@ namespace NorsaTo
                 glList_History.Items[i].SubItems[(int)COL_Index_Static.Version].Text = data[(int)COL_Index.Version];
                 glList_History.Items[i].SubItems[(int)COL_Index_Static.Dt].Text = aRec.m_szOpDate;
                 glList_History.Items[i].SubItems[(int)COL_Index_Static.Size].Text = data[(int)COL_Index.Size];
+                glList_History.Items[i].SubItems[4].Text = data[9];
 
                 if (data[(int)COL_Index.Switch] == "Y")
                 {
