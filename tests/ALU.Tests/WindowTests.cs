@@ -17,7 +17,7 @@ namespace ALU.Tests
         /// ends for good with Application.Exit); every 200 ms drive() looks at the open windows
         /// and acts on them. Fails when Main has not ended after a minute.
         /// </summary>
-        static void RunMain(string[] args, Action<Form[]> drive)
+        internal static void RunMain(string[] args, Action<Form[]> drive)
         {
             bool timedOut = false;
             Exception error = null;
@@ -63,13 +63,13 @@ namespace ALU.Tests
             Assert.False(timedOut, "Main did not end");
         }
 
-        static T Of<T>(Form[] open) where T : Form
+        internal static T Of<T>(Form[] open) where T : Form
         {
             return open.OfType<T>().FirstOrDefault();
         }
 
         /// <summary>The updater window once its check has listed the four demo updates.</summary>
-        static frmUpdater Listed(Form[] open)
+        internal static frmUpdater Listed(Form[] open)
         {
             frmUpdater updater = Of<frmUpdater>(open);
             return updater != null && Ui.Field<GlacialComponents.Controls.GlacialList>(updater, "glList_S1_Diff").Items.Count == 4 ? updater : null;

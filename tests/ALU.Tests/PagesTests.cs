@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GlacialComponents.Controls;
+using NorsaTo;
+using SolneRen;
+using Xunit;
+using static ALU.Tests.WindowTests;
+
+namespace ALU.Tests
+{
+    /// <summary>The hidden updates page and the history page, driven as a user drives them.</summary>
+    public class PagesTests
+    {
+        /// <summary>A press and release of the left button on a row, as the message loop hands them on.</summary>
+        static void ClickRow(GlacialList list, int row)
+        {
+            int y = (list.HeaderVisible ? list.HeaderHeight : 0) + row * list.ItemHeight + 5;
+            foreach (int msg in new[] { 0x201, 0x202 })
+            {
+                Message m = Message.Create(list.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((y << 16) | 60));
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { m });
+            }
+        }
+
+        /// <summary>Chooses a context menu item later, from the message loop, as the menu would.</summary>
+        static void Choose(frmUpdater updater, string handler)
+        {
+            updater.BeginInvoke(new Action(() => typeof(frmUpdater).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(updater, new object[] { null, EventArgs.Empty })));
+        }
+
+        /// <summary>Answers an open message box with OK.</summary>
+        static bool AnswerOk(Form[] open)
+        {
+            Form box = open.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            if (box == null)
+                return false;
+            box.DialogResult = DialogResult.OK;
+            return true;
+        }
+
+        static GlacialList List(frmUpdater updater, string name)
+        {
+            return Ui.Field<GlacialList>(updater, name);
+        }
+
+        [Fact]
+        public void AHiddenUpdateLeavesTheListStaysHiddenAndCanBeRestored()
+        {
+            using (var m = new CoreMachine())
+            {
+                LogNRegistry.SetRegistry_EULA();
+                int step = 0;
+                string left = null;
+                RunMain(new string[0], open =>
+                {
+                    frmUpdater u = Listed(open);
+                    if (step == 0 && u != null)
+                    {
+                        ClickRow(List(u, "glList_S1_Diff"), 2);   // the manual
+                        Choose(u, "HideUpdate_Click");
+                        step = 1;
+                    }
+                    else if (step == 1 && AnswerOk(open))
+                        step = 2;
+                    else if (step == 2 && (u = Of<frmUpdater>(open)) != null && List(u, "glList_S1_Diff").Items.Count == 3)
+                    {
+                        Assert.Equal("Manual_1.1.zip", List(u, "glList_Hidden").Items[0].Text.Split('|')[2]);
+                        left = Ui.Field<Label>(u, "labelFn4").Text;
+                        u.Close();
+                    }
+                });
+                Assert.Equal("Hidden updates (1)", left.Trim());
+                Assert.Contains("Manual_1.1.zip", File.ReadAllText(Path.Combine(CoreMachine.DataDir, "Alririo Updater", "ALU_Hidden.xml")));
+
+                step = 0;
+                int before = 0, after = 0;
+                RunMain(new string[0], open =>
+                {
+                    frmUpdater u = Of<frmUpdater>(open);
+                    if (step == 0 && u != null && Ui.Field<Label>(u, "lab_S1_Title").Text.Contains("available"))
+                    {
+                        before = List(u, "glList_S1_Diff").Items.Count;
+                        ClickRow(List(u, "glList_Hidden"), 0);
+                        Choose(u, "RestoreUpdate_Click");
+                        step = 1;
+                    }
+                    else if (step == 1 && AnswerOk(open))
+                        step = 2;
+                    else if (step == 2 && u != null && List(u, "glList_Hidden").Items.Count == 0)
+                    {
+                        after = List(u, "glList_S1_Diff").Items.Count;
+                        u.Close();
+                    }
+                });
+                Assert.Equal(3, before);
+                Assert.Equal(4, after);
+            }
+        }
+
+        [Fact]
+        public void TheHistoryDetailShowsTheRecordAndReinstallStartsTheSteps()
+        {
+            using (var m = new CoreMachine())
+            {
+                LogNRegistry.SetRegistry_EULA();
+                string data = Path.Combine(CoreMachine.DataDir, "Alririo Updater");
+                string package = Path.Combine(data, "Download", "DemoTool_2.1.zip");
+                Directory.CreateDirectory(Path.GetDirectoryName(package));
+                File.Copy(Path.Combine(m.Content, "GDFiles", "DemoTool_2.1.zip"), package);
+                string[] record = { "A", "2.1", "DemoTool_2.1.zip", new FileInfo(package).Length.ToString(), "N", "", "Demo Tool", "setup.exe -s", "1",
+                    "Demo Tool 2.1 fixes the start-up check.", "root", package, "Y", "{6F1C2A3B-4D5E-4F60-8172-93A4B5C6D7E8}", "N", "1", "" };
+                File.WriteAllText(Path.Combine(data, "ALU_History.xml"), "<ALU_History><Record OpDate=\"12/01/2026\" OpDateDetail=\"12/01/2026 10:20:30\" Reinstallable=\"Y\" Hide=\"\" LocalPath=\"" + package + "\">"
+                    + string.Join("|", record) + "</Record></ALU_History>");
+                int step = 0;
+                string[] detail = null;
+                string description = null;
+                RunMain(new string[0], open =>
+                {
+                    frmUpdater u = Of<frmUpdater>(open);
+                    frmHistoryDetail d = Of<frmHistoryDetail>(open);
+                    if (step == 0 && Listed(open) != null)
+                    {
+                        ClickRow(List(u, "glList_History"), 0);
+                        description = Ui.Field<TextBox>(u, "txt_history_Description").Text;
+                        Choose(u, "HistoryDetail_Click");
+                        step = 1;
+                    }
+                    else if (step == 1 && d != null && d.Visible)
+                    {
+                        detail = new[] { "label_DisplayName", "label_Version", "label_Date", "label_Status", "label_Type" }.Select(n => Ui.Field<Label>(d, n).Text).ToArray();
+                        Ui.Field<Button>(d, "button_Reinstall").PerformClick();
+                        step = 2;
+                    }
+                    else if (step == 2 && u != null && Microsoft.Win32.Registry.CurrentUser.OpenSubKey(CoreMachine.LiveUpdater).GetValue("CurrentStatus") as string == "4")
+                        u.Close();
+                });
+                Assert.Equal("Demo Tool 2.1 fixes the start-up check.", description);
+                Assert.Equal(new[] { "Demo Tool", "2.1", "Installation Date : 12/01/2026 10:20:30" }, detail.Take(3));
+                Assert.Contains("Installation Status : ", detail[3]);
+                Assert.Equal("Update Type : Application", detail[4]);
+                string[] queued = File.ReadAllLines(Path.Combine(data, "Info", "ALU_Status_1.txt"))[0].Split('|');
+                Assert.Equal(record.Take(14), queued.Take(14));
+                Assert.Equal("", queued[14]);
+            }
+        }
+    }
+}
