@@ -28,17 +28,21 @@ namespace ALU.Tests
             string registry = Path.Combine(Path.GetTempPath(), "alu-tests-registry-" + Guid.NewGuid().ToString("N"));
             Copy(Path.Combine(Repo, "stubs/machine/registry"), registry);
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
-            Environment.SetEnvironmentVariable("WMI_DATA", Path.Combine(Repo, "stubs/machine/wmi.xml"));
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Repo, "stubs/bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
         }
 
         public readonly string Root = Path.Combine(Path.GetTempPath(), "alu-tests-" + Guid.NewGuid().ToString("N"));
         public readonly string Content;
         public readonly int Port = FreePort();
+        public string WmiData { get { return Path.Combine(Root, "wmi.xml"); } }
         private UpdateServer.UpdateServer server;
 
         public CoreMachine()
         {
             Content = Path.Combine(Root, "content");
+            Directory.CreateDirectory(Root);
+            File.Copy(Path.Combine(Repo, "stubs/machine/wmi.xml"), WmiData);
+            Environment.SetEnvironmentVariable("WMI_DATA", WmiData);
             Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "content"), Content);
             string installed = Path.Combine(Root, "installed");
             Directory.CreateDirectory(installed);

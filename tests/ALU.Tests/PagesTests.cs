@@ -15,7 +15,7 @@ namespace ALU.Tests
     public class PagesTests
     {
         /// <summary>A press and release of the left button on a row, as the message loop hands them on.</summary>
-        static void ClickRow(GlacialList list, int row)
+        internal static void ClickRow(GlacialList list, int row)
         {
             int y = (list.HeaderVisible ? list.HeaderHeight : 0) + row * list.ItemHeight + 5;
             foreach (int msg in new[] { 0x201, 0x202 })
@@ -26,7 +26,7 @@ namespace ALU.Tests
         }
 
         /// <summary>Chooses a context menu item later, from the message loop, as the menu would.</summary>
-        static void Choose(frmUpdater updater, string handler)
+        internal static void Choose(frmUpdater updater, string handler)
         {
             updater.BeginInvoke(new Action(() => typeof(frmUpdater).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(updater, new object[] { null, EventArgs.Empty })));
         }
@@ -34,14 +34,20 @@ namespace ALU.Tests
         /// <summary>Answers an open message box with OK.</summary>
         static bool AnswerOk(Form[] open)
         {
-            Form box = open.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            return Answer(open, DialogResult.OK);
+        }
+
+        /// <summary>Answers an open message box.</summary>
+        internal static bool Answer(Form[] open, DialogResult answer)
+        {
+            Form box = open.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
             if (box == null)
                 return false;
-            box.DialogResult = DialogResult.OK;
+            box.DialogResult = answer;
             return true;
         }
 
-        static GlacialList List(frmUpdater updater, string name)
+        internal static GlacialList List(frmUpdater updater, string name)
         {
             return Ui.Field<GlacialList>(updater, name);
         }

@@ -30,9 +30,24 @@ namespace ALU.Tests
                 typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, marshal);
                 var timer = new Timer { Interval = 200 };
                 DateTime end = DateTime.Now.AddSeconds(60);
+                int windowless = 0;
                 timer.Tick += (s, e) =>
                 {
                     Form[] open = Application.OpenForms.Cast<Form>().ToArray();
+                    // Under Mono, Application.Exit from a worker's completion closes the windows
+                    // but leaves the message loop running: a program with no window has ended,
+                    // so end the loop as a closing main window does.
+                    windowless = open.Length == 0 ? windowless + 1 : 0;
+                    if (windowless == 5)
+                    {
+                        Type thread = typeof(Application).GetNestedType("MWFThread", BindingFlags.NonPublic);
+                        object current = thread.GetProperty("Current", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null, null);
+                        var context = (ApplicationContext)thread.GetProperty("Context", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(current, null);
+                        var last = new Form { ShowInTaskbar = false };
+                        context.MainForm = last;
+                        last.Show();
+                        last.Close();
+                    }
                     if (DateTime.Now > end)
                     {
                         timedOut = true;

@@ -62,7 +62,7 @@ namespace NorsaTo
                 ProcessStartInfo processInfo = new ProcessStartInfo();
                 processInfo.UseShellExecute = true;
                 processInfo.WorkingDirectory = sTmpDir;
-                processInfo.FileName = "setup.exe";
+                processInfo.FileName = Path.Combine(sTmpDir, "setup.exe");
                 processInfo.Verb = "runas";
                 processInfo.Arguments = "-s";
                 Process.Start(processInfo);

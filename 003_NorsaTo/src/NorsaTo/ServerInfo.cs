@@ -1068,6 +1068,8 @@ namespace NorsaTo
                     {
                         arrData[11] = isExisted;
                     }
+                    arrData[8] = sInstallType;
+                    oConfig.bSelfUpdate = true;
                     alDiffItem.Add(arrData);
                     return;
                 }

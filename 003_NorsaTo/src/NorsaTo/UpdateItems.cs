@@ -194,16 +194,18 @@ namespace NorsaTo
                 ProcessStartInfo oProcSI = new ProcessStartInfo();
                 oProcSI.UseShellExecute = true;
                 oProcSI.WorkingDirectory = oConfig.sDownloadTmpPath;
-                oProcSI.FileName = sFileName;
+                oProcSI.FileName = szFile;
                 oProcSI.Verb = "runas";
                 try
                 {
                     Process oProcess1 = Process.Start(oProcSI);
                     oProcess1.WaitForExit();
+                    _Success = oProcess1.ExitCode == 0;
                     return oProcess1.ExitCode;
                 }
                 catch
                 {
+                    _Success = false;
                     return 0;
                 }
             }
