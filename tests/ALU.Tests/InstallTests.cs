@@ -148,7 +148,8 @@ namespace ALU.Tests
                 }
                 finally
                 {
-                    using (File.OpenWrite(hanging)) { }
+                    // Lets the server's read of the package end; opening blocks until it reads.
+                    new System.Threading.Thread(() => { using (File.OpenWrite(hanging)) { } }) { IsBackground = true }.Start();
                 }
                 Assert.Equal(5, step);
                 Assert.Contains("|VGA_8.15.10.2400.zip|", File.ReadAllText(Path.Combine(Data, "ALU_History.xml")));
