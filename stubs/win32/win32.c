@@ -13,6 +13,7 @@ static const struct { const char *lang; unsigned short id; } langs[] = {
     {"ko", 0x12}, {"nl", 0x13}, {"nb", 0x14}, {"no", 0x14}, {"pl", 0x15}, {"pt", 0x16},
     {"ro", 0x18}, {"ru", 0x19}, {"hr", 0x1A}, {"sk", 0x1B}, {"sv", 0x1D}, {"tr", 0x1F},
     {"sl", 0x24}, {"et", 0x25}, {"lv", 0x26}, {"lt", 0x27}, {"zh", 0x04},
+    {"ar", 0x01}, {"he", 0x0D}, {"th", 0x1E}, {"uk", 0x22}, {"vi", 0x2A},
 };
 
 unsigned short GetUserDefaultUILanguage(void)

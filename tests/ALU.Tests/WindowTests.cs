@@ -17,7 +17,7 @@ namespace ALU.Tests
         /// ends for good with Application.Exit); every 200 ms drive() looks at the open windows
         /// and acts on them. Fails when Main has not ended after a minute.
         /// </summary>
-        internal static void RunMain(string[] args, Action<Form[]> drive)
+        internal static void RunMain(string[] args, Action<Form[]> drive, string locale = "en_US.UTF-8")
         {
             bool timedOut = false;
             Exception error = null;
@@ -62,7 +62,7 @@ namespace ALU.Tests
                 timer.Start();
                 try
                 {
-                    Ui.WithLocale("en_US.UTF-8", () => typeof(frmUpdater).Assembly.EntryPoint.Invoke(null, new object[] { args }));
+                    Ui.WithLocale(locale, () => typeof(frmUpdater).Assembly.EntryPoint.Invoke(null, new object[] { args }));
                 }
                 catch (Exception ex)
                 {
