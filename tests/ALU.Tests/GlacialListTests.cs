@@ -24,7 +24,7 @@ namespace ALU.Tests
         }
 
         /// <summary>Hands a window message to the control as the message loop would.</summary>
-        static void Send(Control c, int msg, int wParam, int x, int y)
+        internal static void Send(Control c, int msg, int wParam, int x, int y)
         {
             Message m = Message.Create(c.Handle, msg, (IntPtr)wParam, (IntPtr)((y << 16) | (x & 0xffff)));
             typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { m });

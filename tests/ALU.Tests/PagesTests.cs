@@ -18,11 +18,8 @@ namespace ALU.Tests
         internal static void ClickRow(GlacialList list, int row)
         {
             int y = (list.HeaderVisible ? list.HeaderHeight : 0) + row * list.ItemHeight + 5;
-            foreach (int msg in new[] { 0x201, 0x202 })
-            {
-                Message m = Message.Create(list.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((y << 16) | 60));
-                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { m });
-            }
+            GlacialListTests.Send(list, 0x201, 1, 60, y);   // WM_LBUTTONDOWN
+            GlacialListTests.Send(list, 0x202, 0, 60, y);   // WM_LBUTTONUP
         }
 
         /// <summary>Chooses a context menu item later, from the message loop, as the menu would.</summary>
