@@ -324,8 +324,6 @@ namespace GlacialComponents.Controls
 
 		protected override void OnPaint( PaintEventArgs e )
 		{
-			UpdateScrollBar();
-			LayoutEmbeddedControls();
 			Graphics g = e.Graphics;
 			g.Clear( BackColor );
 			int width = RowsWidth, headerBottom = HeaderBottom;
