@@ -125,7 +125,7 @@ namespace ALU.Tests
                 CoreMachine.Copy(m.Content, other);
                 File.WriteAllText(catalog + ".rseq", "3");
                 int port = CoreMachine.FreePort();
-                using (CoreMachine.StartServer(other, port))
+                using (new UpdateServer.UpdateServer(port, other))
                 {
                     Config c = m.Load();
                     c.slALUServers["3"] = "127.0.0.1:" + port;

@@ -58,18 +58,13 @@ namespace ALU.Tests
             Set(LiveUpdater, "InstalledPath", installed);
             Set(DriverKey, "DriverVersion", "8.15.10.2342");
             Set(ToolKey, "DisplayVersion", "2.0");
-            server = StartServer(Content, Port);
+            server = new UpdateServer.UpdateServer(Port, Content);
         }
 
         public static void Set(string hklmKey, string name, string value)
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(hklmKey))
                 key.SetValue(name, value);
-        }
-
-        public static UpdateServer.UpdateServer StartServer(string content, int port)
-        {
-            return new UpdateServer.UpdateServer(port, content);
         }
 
         public void StopServer()
