@@ -70,6 +70,7 @@ namespace ALU.Tests
                 Assert.Contains("VGA_8.15.10.2400.zip Y", history);
                 Assert.Contains("DemoTool_2.1.zip FAIL_INSTALL", history);
                 Assert.Equal("Win32_OperatingSystem.Reboot", File.ReadAllText(m.WmiData + ".calls").Trim());
+                Assert.Contains("|VGA_8.15.10.2400.zip|", File.ReadAllText(Path.Combine(Data, "ALU_History.xml")));
             }
         }
 
@@ -225,6 +226,7 @@ namespace ALU.Tests
                     frmUpdater u = Listed(open);
                     if (step == 0 && u != null)
                     {
+                        Ui.Field<RadioButton>(u, "rad_Set_Month").PerformClick();
                         Ui.Field<Button>(u, "btn_S1_Install").PerformClick();
                         step = 1;
                     }
@@ -232,10 +234,12 @@ namespace ALU.Tests
                         step = 2;
                     else if (step == 2 && !open.Any(f => f.GetType().Name == "MessageBoxForm"))
                     {
-                        Of<frmUpdater>(open).Close();
+                        Ui.Field<Button>(Of<frmUpdater>(open), "btn_S4_Finish").PerformClick();
                         step = 3;
                     }
                 });
+                Assert.Contains("|DemoTool_2.1.zip|", File.ReadAllText(Path.Combine(Data, "ALU_History.xml")));
+                Assert.Contains("CheckPeriodInDays=30", File.ReadAllText(Path.Combine(Data, "_UpdaterService_CFG.ini")));
                 var result = System.Xml.Linq.XElement.Load(Path.Combine(Data, "FixPackResult.xml"));
                 var node = result.Elements("AlririoLiveUpdate").Single().Element("Node");
                 Assert.Equal("PTGCE02001234567", (string)result.Element("AlririoLiveUpdate").Attribute("SN"));

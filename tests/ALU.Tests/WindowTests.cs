@@ -30,24 +30,9 @@ namespace ALU.Tests
                 typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, marshal);
                 var timer = new Timer { Interval = 200 };
                 DateTime end = DateTime.Now.AddSeconds(60);
-                int windowless = 0;
                 timer.Tick += (s, e) =>
                 {
                     Form[] open = Application.OpenForms.Cast<Form>().ToArray();
-                    // Under Mono, Application.Exit from a worker's completion closes the windows
-                    // but leaves the message loop running: a program with no window has ended,
-                    // so end the loop as a closing main window does.
-                    windowless = open.Length == 0 ? windowless + 1 : 0;
-                    if (windowless == 5)
-                    {
-                        Type thread = typeof(Application).GetNestedType("MWFThread", BindingFlags.NonPublic);
-                        object current = thread.GetProperty("Current", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null, null);
-                        var context = (ApplicationContext)thread.GetProperty("Context", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(current, null);
-                        var last = new Form { ShowInTaskbar = false };
-                        context.MainForm = last;
-                        last.Show();
-                        last.Close();
-                    }
                     if (DateTime.Now > end)
                     {
                         timedOut = true;
@@ -71,8 +56,10 @@ namespace ALU.Tests
                 timer.Dispose();
             });
             thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.IsBackground = true;
             thread.Start();
-            thread.Join();
+            // A loop that outlives its windows is a program that never ends.
+            timedOut |= !thread.Join(TimeSpan.FromSeconds(70));
             if (error != null)
                 throw new Exception("the window failed", error);
             Assert.False(timedOut, "Main did not end");

@@ -1029,9 +1029,9 @@ namespace NorsaTo
                             mo.InvokeMethod("Reboot", null, null);
                         }
                         mc.Dispose();
-                        // Application.Exit returns, so the notifier launch below still runs after
+                        // Close returns, so the notifier launch below still runs after
                         // a restart is requested.
-                        Application.Exit();
+                        this.Close();
                     }
                 }
             }
@@ -1053,7 +1053,7 @@ namespace NorsaTo
                             mo.InvokeMethod("Reboot", null, null);
                         }
                         mc.Dispose();
-                        Application.Exit();
+                        this.Close();
                     }
                 }
             }

@@ -284,7 +284,7 @@ namespace NorsaTo
 
                         timer_TrayIcon.Stop();
                         m_notifyicon.Visible = false;
-                        Application.Exit();
+                        this.Close();
                         return;
                     }
 
@@ -294,7 +294,7 @@ namespace NorsaTo
 
                         timer_TrayIcon.Stop();
                         m_notifyicon.Visible = false;
-                        Application.Exit();
+                        this.Close();
                         return;
                     }
 

@@ -423,7 +423,7 @@ namespace NorsaTo
             // Status "0" is set before exit, so FormClosed removes the run entry when running as
             // admin.
             oConfig.SetStatus("0");
-            Application.Exit();
+            this.Close();
         }
 
         private void frmUpdater_FormClosed(object sender, FormClosedEventArgs e)
