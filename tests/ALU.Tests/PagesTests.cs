@@ -28,6 +28,30 @@ namespace ALU.Tests
             updater.BeginInvoke(new Action(() => typeof(frmUpdater).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(updater, new object[] { null, EventArgs.Empty })));
         }
 
+        /// <summary>
+        /// A right click on a row: the right button only sets bRight and has mouse_event click the
+        /// left one, which opens the row's menu; here the list gets that left click from the loop.
+        /// </summary>
+        static void RightClickRow(frmUpdater updater, GlacialList list, int row)
+        {
+            typeof(frmUpdater).GetField("bRight", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(updater, true);
+            updater.BeginInvoke(new Action(() => ClickRow(list, row)));
+        }
+
+        /// <summary>The context menu open over the window, if any (Mono's menu tracker on the form).</summary>
+        static Menu OpenMenu(Form form)
+        {
+            object tracker = typeof(Control).GetProperty("ActiveTracker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form, null);
+            return tracker == null ? null : (Menu)tracker.GetType().GetField("TopMenu", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(tracker);
+        }
+
+        /// <summary>Chooses an item of the open menu later, from the loop, as a click on it does.</summary>
+        static void ChooseItem(Form form, Menu menu, int item)
+        {
+            object tracker = typeof(Menu).GetProperty("Tracker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu, null);
+            form.BeginInvoke(new Action(() => tracker.GetType().GetMethod("ExecFocusedItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tracker, new object[] { menu, menu.MenuItems[item] })));
+        }
+
         /// <summary>Answers an open message box with OK.</summary>
         static bool AnswerOk(Form[] open)
         {
@@ -56,25 +80,33 @@ namespace ALU.Tests
             {
                 LogNRegistry.SetRegistry_EULA();
                 int step = 0;
-                string left = null;
+                string left = null, title = null;
                 RunMain(new string[0], open =>
                 {
-                    frmUpdater u = Listed(open);
-                    if (step == 0 && u != null)
+                    frmUpdater u = Of<frmUpdater>(open);
+                    Menu menu = u == null ? null : OpenMenu(u);
+                    if (step == 0 && Listed(open) != null)
                     {
-                        ClickRow(List(u, "glList_S1_Diff"), 2);   // the manual
-                        Choose(u, "HideUpdate_Click");
+                        RightClickRow(u, List(u, "glList_S1_Diff"), 2);   // the manual
                         step = 1;
                     }
-                    else if (step == 1 && AnswerOk(open))
-                        step = 2;
-                    else if (step == 2 && (u = Of<frmUpdater>(open)) != null && List(u, "glList_S1_Diff").Items.Count == 3)
+                    else if (step == 1 && menu != null)
                     {
+                        ChooseItem(u, menu, 0);   // Hide update?
+                        step = 2;
+                    }
+                    else if (step == 2 && AnswerOk(open))
+                        step = 3;
+                    else if (step == 3 && List(u, "glList_S1_Diff").Items.Count == 3)
+                    {
+                        Assert.Null(menu);
                         Assert.Equal("Manual_1.1.zip", List(u, "glList_Hidden").Items[0].Text.Split('|')[2]);
+                        title = Ui.Field<Label>(u, "lab_S1_Title").Text;
                         left = Ui.Field<Label>(u, "labelFn4").Text;
                         u.Close();
                     }
                 });
+                Assert.Equal("Software/Driver Updates:DX4860 (3 available)", title);
                 Assert.Equal("Hidden updates (1)", left.Trim());
                 Assert.Contains("Manual_1.1.zip", File.ReadAllText(Path.Combine(CoreMachine.DataDir, "Alririo Updater", "ALU_Hidden.xml")));
 
@@ -83,17 +115,23 @@ namespace ALU.Tests
                 RunMain(new string[0], open =>
                 {
                     frmUpdater u = Of<frmUpdater>(open);
+                    Menu menu = u == null ? null : OpenMenu(u);
                     if (step == 0 && u != null && Ui.Field<Label>(u, "lab_S1_Title").Text.Contains("available"))
                     {
                         before = List(u, "glList_S1_Diff").Items.Count;
-                        ClickRow(List(u, "glList_Hidden"), 0);
-                        Choose(u, "RestoreUpdate_Click");
+                        RightClickRow(u, List(u, "glList_Hidden"), 0);
                         step = 1;
                     }
-                    else if (step == 1 && AnswerOk(open))
-                        step = 2;
-                    else if (step == 2 && u != null && List(u, "glList_Hidden").Items.Count == 0)
+                    else if (step == 1 && menu != null)
                     {
+                        ChooseItem(u, menu, 0);   // Restore
+                        step = 2;
+                    }
+                    else if (step == 2 && AnswerOk(open))
+                        step = 3;
+                    else if (step == 3 && List(u, "glList_Hidden").Items.Count == 0)
+                    {
+                        Assert.Null(menu);
                         after = List(u, "glList_S1_Diff").Items.Count;
                         u.Close();
                     }
@@ -124,21 +162,29 @@ namespace ALU.Tests
                 {
                     frmUpdater u = Of<frmUpdater>(open);
                     frmHistoryDetail d = Of<frmHistoryDetail>(open);
+                    Menu menu = u == null ? null : OpenMenu(u);
                     if (step == 0 && Listed(open) != null)
                     {
-                        ClickRow(List(u, "glList_History"), 0);
-                        description = Ui.Field<TextBox>(u, "txt_history_Description").Text;
-                        Choose(u, "HistoryDetail_Click");
+                        RightClickRow(u, List(u, "glList_History"), 0);
                         step = 1;
                     }
-                    else if (step == 1 && d != null && d.Visible)
+                    else if (step == 1 && menu != null)
+                    {
+                        description = Ui.Field<TextBox>(u, "txt_history_Description").Text;
+                        ChooseItem(u, menu, 0);   // the detail
+                        step = 2;
+                    }
+                    else if (step == 2 && d != null && d.Visible)
                     {
                         detail = new[] { "label_DisplayName", "label_Version", "label_Date", "label_Status", "label_Type" }.Select(n => Ui.Field<Label>(d, n).Text).ToArray();
                         Ui.Field<Button>(d, "button_Reinstall").PerformClick();
-                        step = 2;
+                        step = 3;
                     }
-                    else if (step == 2 && u != null && Microsoft.Win32.Registry.CurrentUser.OpenSubKey(CoreMachine.LiveUpdater).GetValue("CurrentStatus") as string == "4")
+                    else if (step == 3 && u != null && Microsoft.Win32.Registry.CurrentUser.OpenSubKey(CoreMachine.LiveUpdater).GetValue("CurrentStatus") as string == "4")
+                    {
+                        Assert.Null(menu);
                         u.Close();
+                    }
                 });
                 Assert.Equal("Demo Tool 2.1 fixes the start-up check.", description);
                 Assert.Equal(new[] { "Demo Tool", "2.1", "Installation Date : 12/01/2026 10:20:30" }, detail.Take(3));

@@ -616,8 +616,8 @@ namespace NorsaTo
                             m.MenuItems.Add(1, menuItem2);
                         }
 
-                        m.Show((GlacialList)sender, p);
                         bRight = false;
+                        m.Show((GlacialList)sender, p);
                     }
                 }
             }

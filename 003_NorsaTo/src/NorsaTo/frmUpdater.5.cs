@@ -573,8 +573,8 @@ namespace NorsaTo
                         System.Drawing.Point pt = new System.Drawing.Point(em.X, em.Y);
                         ContextMenu m = new ContextMenu();
                         m.MenuItems.Add(0, new MenuItem(_msg_HistoryDetail, new EventHandler(HistoryDetail_Click)));
-                        m.Show(gList, pt);
                         bRight = false;
+                        m.Show(gList, pt);
                     }
                 }
             }

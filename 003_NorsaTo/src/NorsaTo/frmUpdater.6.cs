@@ -33,8 +33,8 @@ namespace NorsaTo
                         Point ptTemp = new Point(me.X, me.Y);
                         ContextMenu contextMenu = new ContextMenu();
                         contextMenu.MenuItems.Add(0, new MenuItem(_msg_RestoreHidden, new EventHandler(this.RestoreUpdate_Click)));
-                        contextMenu.Show((GlacialComponents.Controls.GlacialList)sender, ptTemp);
                         bRight = false;
+                        contextMenu.Show((GlacialComponents.Controls.GlacialList)sender, ptTemp);
                     }
                 }
             }
