@@ -75,6 +75,38 @@ namespace ALU.Tests
         }
 
         [Fact]
+        public void APackageWhoseCommandCannotStartCountsAsFailedAfterOneThatSucceeded()
+        {
+            using (var m = new CoreMachine())
+            {
+                LogNRegistry.SetRegistry_EULA();
+                EditCatalog(m, c => c.Replace("ExecuteCmd=\"setup.exe -s\"", "ExecuteCmd=\"missing.exe -s\""));
+                int step = 0;
+                string failed = null;
+                RunMain(new string[0], open =>
+                {
+                    frmUpdater u = Listed(open);
+                    if (step == 0 && u != null)
+                    {
+                        ((CheckBox)List(u, "glList_S1_Diff").Items[0].SubItems[1].Control).Checked = false;   // no driver, no reboot
+                        ((CheckBox)List(u, "glList_S1_Diff").Items[2].SubItems[1].Control).Checked = true;    // the manual, then the tool
+                        Ui.Field<Button>(u, "btn_S1_Install").PerformClick();
+                        step = 1;
+                    }
+                    else if (step == 1 && (u = Of<frmUpdater>(open)) != null && Status() == "4" && Ui.Field<Button>(u, "btn_S4_Finish").Visible)
+                    {
+                        failed = Label(u, "label_Sum_Fail_Count");
+                        Ui.Field<Button>(u, "btn_S4_Finish").PerformClick();
+                        step = 2;
+                    }
+                });
+                Assert.Equal("1", failed);
+                string history = File.ReadAllText(Path.Combine(Data, "ALU_History.xml"));
+                Assert.Matches(@"\|DemoTool_2\.1\.zip\|[^<]*\|FAIL_INSTALL\|", history);
+            }
+        }
+
+        [Fact]
         public void TooLittleDiskSpaceIsReportedAndNothingStarts()
         {
             using (var m = new CoreMachine())

@@ -282,7 +282,7 @@ namespace NorsaTo
                             catch (Exception oExp)
                             {
                                 LogNRegistry.Log2File(string.Empty, oExp, "UpdateItem.InstallDriver()");
-
+                                _Success = false;
                                 return 0;
                             }
                         }
