@@ -39,36 +39,196 @@ unsigned short GetUserDefaultUILanguage(void)
     return 0x0409;
 }
 
-/* Named pipes: this machine runs no service that creates a pipe, so opening one finds nothing
- * (ERROR_FILE_NOT_FOUND), and no pipe can be created here. Calls on a handle fail with
- * ERROR_INVALID_HANDLE, since no call ever hands out a valid one. Mono reads the error code
- * from errno after a SetLastError call. */
+/* Named pipes on Unix-domain sockets: \\.\pipe\NAME is the socket file NAME in the temporary
+ * folder ($TMPDIR, else /tmp); a pipe on another server name (\\SERVER\pipe\NAME) is looked for
+ * on this machine. A handle is a slot of the table below. Mono reads the error code from errno
+ * after a SetLastError call. */
 #include <errno.h>
 #include <stdint.h>
+#include <pthread.h>
+#include <unistd.h>
+#include <sys/socket.h>
+#include <sys/un.h>
+#include <stdio.h>
 #define ERROR_FILE_NOT_FOUND 2
+#define ERROR_ACCESS_DENIED 5
 #define ERROR_INVALID_HANDLE 6
-#define ERROR_NOT_SUPPORTED 50
+#define ERROR_GEN_FAILURE 31
+#define ERROR_BROKEN_PIPE 109
 #define INVALID_HANDLE_VALUE ((intptr_t)-1)
+#define PIPE_BASE 0x5000
+
+static struct pipe { int used, listener, fd; char path[108]; } pipes[64];
+static pthread_mutex_t pipes_lock = PTHREAD_MUTEX_INITIALIZER;
 
 static int fail(int error) { errno = error; return 0; }
 
-intptr_t CreateFileW(const void *name, unsigned access, unsigned share, void *security, unsigned creation, unsigned flags, intptr_t tmpl)
+/* The Windows error for the errno of a failed socket call. */
+static int fail_errno(void)
 {
-    fail(ERROR_FILE_NOT_FOUND);
+    switch (errno) {
+    case ENOENT: case ECONNREFUSED: return fail(ERROR_FILE_NOT_FOUND);
+    case EACCES: case EPERM: return fail(ERROR_ACCESS_DENIED);
+    case EPIPE: case ECONNRESET: case ENOTCONN: return fail(ERROR_BROKEN_PIPE);
+    default: return fail(ERROR_GEN_FAILURE);
+    }
+}
+
+/* The socket address of a pipe path "\\server\pipe\NAME" (UTF-16); 0 when it names no pipe. */
+static int pipe_address(const uint16_t *name, struct sockaddr_un *addr)
+{
+    char path[512];
+    size_t n = 0;
+    for (; name[n] && n + 1 < sizeof path; n++)
+        path[n] = name[n] < 0x80 ? (char)name[n] : '_';
+    path[n] = '\0';
+    char *p = strstr(path, "\\pipe\\");
+    if (strncmp(path, "\\\\", 2) != 0 || !p || !p[6])
+        return 0;
+    const char *tmp = getenv("TMPDIR");
+    memset(addr, 0, sizeof *addr);
+    addr->sun_family = AF_UNIX;
+    return snprintf(addr->sun_path, sizeof addr->sun_path, "%s/%s", tmp && *tmp ? tmp : "/tmp", p + 6) < (int)sizeof addr->sun_path;
+}
+
+/* A new handle for the sockets, or INVALID_HANDLE_VALUE when the table is full. */
+static intptr_t new_handle(int listener, int fd, const char *path)
+{
+    pthread_mutex_lock(&pipes_lock);
+    for (int i = 0; i < 64; i++)
+        if (!pipes[i].used) {
+            pipes[i] = (struct pipe){1, listener, fd, ""};
+            strcpy(pipes[i].path, path);
+            pthread_mutex_unlock(&pipes_lock);
+            return PIPE_BASE + i;
+        }
+    pthread_mutex_unlock(&pipes_lock);
+    if (listener >= 0) { close(listener); unlink(path); }
+    if (fd >= 0) close(fd);
+    fail(ERROR_GEN_FAILURE);
     return INVALID_HANDLE_VALUE;
 }
-int WaitNamedPipeW(const void *name, int timeout) { return fail(ERROR_FILE_NOT_FOUND); }
-intptr_t CreateNamedPipeW(const void *name, unsigned open, unsigned mode, unsigned max, unsigned out, unsigned in, unsigned timeout, void *security)
+
+static struct pipe *handle_pipe(intptr_t h)
 {
-    fail(ERROR_NOT_SUPPORTED);
-    return INVALID_HANDLE_VALUE;
+    if (h < PIPE_BASE || h >= PIPE_BASE + 64 || !pipes[h - PIPE_BASE].used) {
+        fail(ERROR_INVALID_HANDLE);
+        return NULL;
+    }
+    return &pipes[h - PIPE_BASE];
 }
-int ConnectNamedPipe(intptr_t h, void *overlapped) { return fail(ERROR_INVALID_HANDLE); }
-int DisconnectNamedPipe(intptr_t h) { return fail(ERROR_INVALID_HANDLE); }
-int ReadFile(intptr_t h, void *buffer, unsigned count, unsigned *done, void *overlapped) { *done = 0; return fail(ERROR_INVALID_HANDLE); }
-int WriteFile(intptr_t h, const void *buffer, unsigned count, unsigned *done, void *overlapped) { *done = 0; return fail(ERROR_INVALID_HANDLE); }
-int FlushFileBuffers(intptr_t h) { return fail(ERROR_INVALID_HANDLE); }
-int CloseHandle(intptr_t h) { return fail(ERROR_INVALID_HANDLE); }
+
+/* Opens the client end: connects to the pipe's socket. */
+intptr_t CreateFileW(const uint16_t *name, unsigned access, unsigned share, void *security, unsigned creation, unsigned flags, intptr_t tmpl)
+{
+    struct sockaddr_un addr;
+    if (!pipe_address(name, &addr)) {
+        fail(ERROR_FILE_NOT_FOUND);
+        return INVALID_HANDLE_VALUE;
+    }
+    int fd = socket(AF_UNIX, SOCK_STREAM, 0);
+    if (fd < 0 || connect(fd, (struct sockaddr *)&addr, sizeof addr) != 0) {
+        fail_errno();
+        int error = errno;
+        if (fd >= 0) close(fd);
+        errno = error;
+        return INVALID_HANDLE_VALUE;
+    }
+    return new_handle(-1, fd, "");
+}
+
+/* No pipe is ever busy here, so there is nothing to wait for. */
+int WaitNamedPipeW(const uint16_t *name, int timeout) { return fail(ERROR_FILE_NOT_FOUND); }
+
+/* Creates the server end: a listening socket, replacing a stale socket file of the same name. */
+intptr_t CreateNamedPipeW(const uint16_t *name, unsigned open, unsigned mode, unsigned max, unsigned out, unsigned in, unsigned timeout, void *security)
+{
+    struct sockaddr_un addr;
+    if (!pipe_address(name, &addr)) {
+        fail(ERROR_FILE_NOT_FOUND);
+        return INVALID_HANDLE_VALUE;
+    }
+    unlink(addr.sun_path);
+    int fd = socket(AF_UNIX, SOCK_STREAM, 0);
+    if (fd < 0 || bind(fd, (struct sockaddr *)&addr, sizeof addr) != 0 || listen(fd, 16) != 0) {
+        fail_errno();
+        int error = errno;
+        if (fd >= 0) close(fd);
+        errno = error;
+        return INVALID_HANDLE_VALUE;
+    }
+    return new_handle(fd, -1, addr.sun_path);
+}
+
+/* Waits for a client on the server end. */
+int ConnectNamedPipe(intptr_t h, void *overlapped)
+{
+    struct pipe *p = handle_pipe(h);
+    if (!p || p->listener < 0)
+        return p ? fail(ERROR_INVALID_HANDLE) : 0;
+    int fd;
+    while ((fd = accept(p->listener, NULL, NULL)) < 0 && errno == EINTR)
+        ;
+    if (fd < 0)
+        return fail_errno();
+    p->fd = fd;
+    return 1;
+}
+
+/* Drops the server end's client, so that the pipe can wait for the next one. */
+int DisconnectNamedPipe(intptr_t h)
+{
+    struct pipe *p = handle_pipe(h);
+    if (!p || p->listener < 0)
+        return p ? fail(ERROR_INVALID_HANDLE) : 0;
+    if (p->fd >= 0) { close(p->fd); p->fd = -1; }
+    return 1;
+}
+
+int ReadFile(intptr_t h, void *buffer, unsigned count, unsigned *done, void *overlapped)
+{
+    struct pipe *p = handle_pipe(h);
+    *done = 0;
+    if (!p) return 0;
+    ssize_t n;
+    while ((n = recv(p->fd, buffer, count, 0)) < 0 && errno == EINTR)
+        ;
+    if (n < 0) return fail_errno();
+    if (n == 0 && count > 0) return fail(ERROR_BROKEN_PIPE);   /* the other end closed */
+    *done = (unsigned)n;
+    return 1;
+}
+
+int WriteFile(intptr_t h, const void *buffer, unsigned count, unsigned *done, void *overlapped)
+{
+    struct pipe *p = handle_pipe(h);
+    *done = 0;
+    if (!p) return 0;
+    while (*done < count) {
+        ssize_t n = send(p->fd, (const char *)buffer + *done, count - *done, MSG_NOSIGNAL);
+        if (n < 0 && errno == EINTR) continue;
+        if (n < 0) return fail_errno();
+        *done += (unsigned)n;
+    }
+    return 1;
+}
+
+/* A socket holds no buffered data of its own to flush. */
+int FlushFileBuffers(intptr_t h) { return handle_pipe(h) != NULL; }
+
+/* Closes the sockets; the server end's close removes its socket file. */
+int CloseHandle(intptr_t h)
+{
+    struct pipe *p = handle_pipe(h);
+    if (!p) return 0;
+    if (p->fd >= 0) close(p->fd);
+    if (p->listener >= 0) { close(p->listener); unlink(p->path); }
+    pthread_mutex_lock(&pipes_lock);
+    p->used = 0;
+    pthread_mutex_unlock(&pipes_lock);
+    return 1;
+}
+
 int InitializeSecurityDescriptor(void *descriptor, unsigned revision) { memset(descriptor, 0, 20); return 1; }
 int SetSecurityDescriptorDacl(void *descriptor, int present, void *dacl, int defaulted) { return 1; }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -36,6 +37,8 @@ namespace ALU.Tests
         public readonly int Port = FreePort();
         public string WmiData { get { return Path.Combine(Root, "wmi.xml"); } }
         private UpdateServer.UpdateServer server;
+        private Process service;
+        public string ServiceLog { get { return Path.Combine(Root, "service.log"); } }
 
         public CoreMachine()
         {
@@ -65,6 +68,16 @@ namespace ALU.Tests
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(hklmKey))
                 key.SetValue(name, value);
+        }
+
+        /// <summary>Runs the service stand-in until the machine is disposed, once its pipe is there.</summary>
+        public void StartService()
+        {
+            string pipe = Path.Combine(Path.GetTempPath(), "ALUServicePipe");
+            File.Delete(pipe);
+            service = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ALUService.exe") + "\" \"" + ServiceLog + "\"") { UseShellExecute = false });
+            for (int i = 0; i < 100 && !File.Exists(pipe); i++)
+                System.Threading.Thread.Sleep(100);
         }
 
         public void StopServer()
@@ -128,6 +141,8 @@ namespace ALU.Tests
         public void Dispose()
         {
             server.Dispose();
+            if (service != null)
+                service.Kill();
             CleanData();
             Directory.Delete(Root, true);
         }

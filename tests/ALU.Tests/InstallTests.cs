@@ -40,6 +40,9 @@ namespace ALU.Tests
                 EditCatalog(m, c => c.Replace("ExecuteCmd=\"setup.exe -s\"", "ExecuteCmd=\"pnputil.exe -i -a missing.inf\""));
                 string documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 File.Delete(Path.Combine(documents, "Manual.txt"));
+                string home = Environment.GetEnvironmentVariable("HOME"), notified = Path.Combine(home, "ALU_Notify.log");
+                File.Delete(notified);
+                m.StartService();
                 int step = 0;
                 string progress = null;
                 string[] sums = null, history = null;
@@ -48,6 +51,7 @@ namespace ALU.Tests
                     frmUpdater u = Listed(open);
                     if (step == 0 && u != null)
                     {
+                        ((CheckBox)List(u, "glList_S1_Diff").Items[1].SubItems[1].Control).Checked = true;   // the BIOS
                         ((CheckBox)List(u, "glList_S1_Diff").Items[2].SubItems[1].Control).Checked = true;   // the manual
                         Ui.Field<Button>(u, "btn_S1_Install").PerformClick();
                         step = 1;
@@ -66,11 +70,16 @@ namespace ALU.Tests
                 Assert.Contains("100% Complete", progress);
                 Assert.True(File.Exists(Path.Combine(Data, "Download", "VGA_8.15.10.2400.zip")));
                 Assert.True(File.Exists(Path.Combine(documents, "Manual.txt")));
-                Assert.Equal(new[] { "2", "1", "1", "0" }, sums);   // driver and manual; the tool; the BIOS left
+                Assert.Equal(new[] { "3", "1", "0", "0" }, sums);   // driver, BIOS and manual; the tool
                 Assert.Contains("VGA_8.15.10.2400.zip Y", history);
                 Assert.Contains("DemoTool_2.1.zip FAIL_INSTALL", history);
                 Assert.Equal("Win32_OperatingSystem.Reboot", File.ReadAllText(m.WmiData + ".calls").Trim());
                 Assert.Contains("|VGA_8.15.10.2400.zip|", File.ReadAllText(Path.Combine(Data, "ALU_History.xml")));
+                Assert.Equal(new[] { "ALU_NP_REQ_1", "ALU_NP_REQ_Report" }, File.ReadAllLines(m.ServiceLog).Select(l => l.Split(' ').Last()));
+                for (int i = 0; i < 50 && !File.Exists(notified); i++)   // the notifier runs on its own
+                    System.Threading.Thread.Sleep(100);
+                // The hint names the BIOS copy in Documents; Mono takes the backslash before its name as an escape.
+                Assert.Matches(@"A BIOS update was downloaded\..*: " + System.Text.RegularExpressions.Regex.Escape(home) + @"\\?P01-A3\.zip", File.ReadAllText(notified));
             }
         }
 
@@ -81,6 +90,7 @@ namespace ALU.Tests
             {
                 LogNRegistry.SetRegistry_EULA();
                 EditCatalog(m, c => c.Replace("ExecuteCmd=\"setup.exe -s\"", "ExecuteCmd=\"missing.exe -s\""));
+                File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Manual.txt"));
                 int step = 0;
                 string failed = null;
                 RunMain(new string[0], open =>
@@ -93,7 +103,7 @@ namespace ALU.Tests
                         Ui.Field<Button>(u, "btn_S1_Install").PerformClick();
                         step = 1;
                     }
-                    else if (step == 1 && (u = Of<frmUpdater>(open)) != null && Status() == "4" && Ui.Field<Button>(u, "btn_S4_Finish").Visible)
+                    else if (step == 1 && (u = Of<frmUpdater>(open)) != null && List(u, "glList_S4_Finish").Items.Count == 2)
                     {
                         failed = Label(u, "label_Sum_Fail_Count");
                         Ui.Field<Button>(u, "btn_S4_Finish").PerformClick();

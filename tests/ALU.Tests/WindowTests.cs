@@ -30,9 +30,24 @@ namespace ALU.Tests
                 typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, marshal);
                 var timer = new Timer { Interval = 200 };
                 DateTime end = DateTime.Now.AddSeconds(60);
+                int windowless = 0;
                 timer.Tick += (s, e) =>
                 {
                     Form[] open = Application.OpenForms.Cast<Form>().ToArray();
+                    // On a test's thread Mono now and then keeps the message loop running after
+                    // the main window has closed (in about one run in five): a program with no
+                    // window has ended, so end the loop as a closing main window does.
+                    windowless = open.Length == 0 ? windowless + 1 : 0;
+                    if (windowless == 5)
+                    {
+                        Type thread = typeof(Application).GetNestedType("MWFThread", BindingFlags.NonPublic);
+                        object current = thread.GetProperty("Current", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null, null);
+                        var context = (ApplicationContext)thread.GetProperty("Context", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(current, null);
+                        var last = new Form { ShowInTaskbar = false };
+                        context.MainForm = last;
+                        last.Show();
+                        last.Close();
+                    }
                     if (DateTime.Now > end)
                     {
                         timedOut = true;
@@ -104,6 +119,7 @@ namespace ALU.Tests
         {
             using (var m = new CoreMachine())
             {
+                m.StartService();
                 string title = null;
                 int rows = 0;
                 RunMain(new string[0], open =>
@@ -122,6 +138,7 @@ namespace ALU.Tests
                 Assert.True(LogNRegistry.GetRegistry_EULA());
                 Assert.Equal(4, rows);
                 Assert.Equal("Software/Driver Updates:DX4860 (4 available)", title);
+                Assert.EndsWith(" ALU_NP_REQ_1", File.ReadAllText(m.ServiceLog).Trim());
             }
         }
 
