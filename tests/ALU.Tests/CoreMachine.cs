@@ -13,7 +13,7 @@ namespace ALU.Tests
     /// <summary>
     /// The demo machine of stubs/machine for the core running in the test process: its registry
     /// (a copy made once per run), WMI data, the program's data folder, an installed folder with
-    /// ALU_Config.xml, and an update server stand-in on a port of its own.
+    /// ALU_Config.xml and the help pages, and an update server stand-in on a port of its own.
     /// </summary>
     internal sealed class CoreMachine : IDisposable
     {
@@ -58,6 +58,7 @@ namespace ALU.Tests
                 key.DeleteValue("EULA", false);
                 key.DeleteValue("BrandName", false);
             }
+            Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help"), Path.Combine(installed, "Help"));
             Set(LiveUpdater, "InstalledPath", installed);
             Set(DriverKey, "DriverVersion", "8.15.10.2342");
             Set(ToolKey, "DisplayVersion", "2.0");

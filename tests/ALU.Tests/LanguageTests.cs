@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using NorsaTo;
 using Xunit;
@@ -7,12 +8,15 @@ namespace ALU.Tests
 {
     public class LanguageTests
     {
-        /// <summary>Starts ALU in the locale and returns the licence's Agree button and the window's left panel and check button.</summary>
+        /// <summary>
+        /// Starts ALU in the locale and returns the licence's Agree button, the window's left panel
+        /// and check button, and the help page's file name when that file is in the install folder.
+        /// </summary>
         static string[] Texts(string locale)
         {
             using (new CoreMachine())
             {
-                string agree = null, history = null, check = null;
+                string agree = null, history = null, check = null, help = null;
                 RunMain(new string[0], open =>
                 {
                     frmEULA eula = Of<frmEULA>(open);
@@ -26,23 +30,27 @@ namespace ALU.Tests
                     {
                         history = Ui.Field<Label>(u, "labelFn2").Text.Trim();
                         check = Ui.Field<Button>(u, "btn_S1_ChkUpdate").Text;
+                        // Mono's WebBrowser has no engine and keeps no address: the page is the one the window names.
+                        string installed = (string)Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CoreMachine.LiveUpdater).GetValue("InstalledPath");
+                        string page = Path.Combine(installed, Ui.Field<string>(u, "szHelpFile"));
+                        help = page.StartsWith(installed + "/Help\\") && File.Exists(page) ? Path.GetFileName(page.Replace('\\', '/')) : page;
                         u.Close();
                     }
                 }, locale);
-                return new[] { agree, history, check };
+                return new[] { agree, history, check, help };
             }
         }
 
         [Fact]
         public void AGermanUserGetsGermanTexts()
         {
-            Assert.Equal(new[] { "Zustimmen", "Updateverlauf", "Nach Updates suchen" }, Texts("de_DE.UTF-8"));
+            Assert.Equal(new[] { "Zustimmen", "Updateverlauf", "Nach Updates suchen", "Help_de.htm" }, Texts("de_DE.UTF-8"));
         }
 
         [Fact]
         public void ALanguageWithoutATableGetsEnglish()
         {
-            Assert.Equal(new[] { "Agree", "Update History", "Check for Updates" }, Texts("ar_EG.UTF-8"));
+            Assert.Equal(new[] { "Agree", "Update History", "Check for Updates", "Help_en.htm" }, Texts("ar_EG.UTF-8"));
         }
     }
 }
