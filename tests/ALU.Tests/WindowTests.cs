@@ -73,7 +73,7 @@ namespace ALU.Tests
             thread.SetApartmentState(System.Threading.ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            // A loop that outlives its windows is a program that never ends.
+            // A Main that hangs fails its test instead of holding up the run.
             timedOut |= !thread.Join(TimeSpan.FromSeconds(70));
             if (error != null)
                 throw new Exception("the window failed", error);
