@@ -118,6 +118,27 @@ static struct pipe *handle_pipe(intptr_t h)
     return &pipes[h - PIPE_BASE];
 }
 
+/* The pipe of a server end's handle; NULL for any other handle. */
+static struct pipe *server_pipe(intptr_t h)
+{
+    struct pipe *p = handle_pipe(h);
+    if (p && p->listener < 0) {
+        fail(ERROR_INVALID_HANDLE);
+        return NULL;
+    }
+    return p;
+}
+
+/* Ends a failed socket call: the Windows error of its errno, and the socket (if any) closed. */
+static intptr_t socket_failed(int fd)
+{
+    fail_errno();
+    int error = errno;
+    if (fd >= 0) close(fd);
+    errno = error;
+    return INVALID_HANDLE_VALUE;
+}
+
 /* Opens the client end: connects to the pipe's socket. */
 intptr_t CreateFileW(const uint16_t *name, unsigned access, unsigned share, void *security, unsigned creation, unsigned flags, intptr_t tmpl)
 {
@@ -127,13 +148,8 @@ intptr_t CreateFileW(const uint16_t *name, unsigned access, unsigned share, void
         return INVALID_HANDLE_VALUE;
     }
     int fd = socket(AF_UNIX, SOCK_STREAM, 0);
-    if (fd < 0 || connect(fd, (struct sockaddr *)&addr, sizeof addr) != 0) {
-        fail_errno();
-        int error = errno;
-        if (fd >= 0) close(fd);
-        errno = error;
-        return INVALID_HANDLE_VALUE;
-    }
+    if (fd < 0 || connect(fd, (struct sockaddr *)&addr, sizeof addr) != 0)
+        return socket_failed(fd);
     return new_handle(-1, fd, "");
 }
 
@@ -150,22 +166,17 @@ intptr_t CreateNamedPipeW(const uint16_t *name, unsigned open, unsigned mode, un
     }
     unlink(addr.sun_path);
     int fd = socket(AF_UNIX, SOCK_STREAM, 0);
-    if (fd < 0 || bind(fd, (struct sockaddr *)&addr, sizeof addr) != 0 || listen(fd, 16) != 0) {
-        fail_errno();
-        int error = errno;
-        if (fd >= 0) close(fd);
-        errno = error;
-        return INVALID_HANDLE_VALUE;
-    }
+    if (fd < 0 || bind(fd, (struct sockaddr *)&addr, sizeof addr) != 0 || listen(fd, 16) != 0)
+        return socket_failed(fd);
     return new_handle(fd, -1, addr.sun_path);
 }
 
 /* Waits for a client on the server end. */
 int ConnectNamedPipe(intptr_t h, void *overlapped)
 {
-    struct pipe *p = handle_pipe(h);
-    if (!p || p->listener < 0)
-        return p ? fail(ERROR_INVALID_HANDLE) : 0;
+    struct pipe *p = server_pipe(h);
+    if (!p)
+        return 0;
     int fd;
     while ((fd = accept(p->listener, NULL, NULL)) < 0 && errno == EINTR)
         ;
@@ -178,9 +189,9 @@ int ConnectNamedPipe(intptr_t h, void *overlapped)
 /* Drops the server end's client, so that the pipe can wait for the next one. */
 int DisconnectNamedPipe(intptr_t h)
 {
-    struct pipe *p = handle_pipe(h);
-    if (!p || p->listener < 0)
-        return p ? fail(ERROR_INVALID_HANDLE) : 0;
+    struct pipe *p = server_pipe(h);
+    if (!p)
+        return 0;
     if (p->fd >= 0) { close(p->fd); p->fd = -1; }
     return 1;
 }
@@ -235,7 +246,6 @@ int SetSecurityDescriptorDacl(void *descriptor, int present, void *dacl, int def
 /* Get/WritePrivateProfileString: real INI files ("[section]" lines, "key=value" lines, ";"
  * comments), section and key names matched without regard to case. A Windows path's
  * backslashes are taken as slashes. */
-#include <stdio.h>
 #include <strings.h>
 #include <ctype.h>
 
