@@ -81,6 +81,12 @@ namespace ALU.Tests
                 System.Threading.Thread.Sleep(100);
         }
 
+        /// <summary>The updater's status, as it keeps it in HKCU.</summary>
+        public static string Status()
+        {
+            return Registry.CurrentUser.OpenSubKey(LiveUpdater).GetValue("CurrentStatus") as string;
+        }
+
         public void StopServer()
         {
             server.Dispose();

@@ -15,11 +15,6 @@ namespace ALU.Tests
     {
         static string Data { get { return Path.Combine(CoreMachine.DataDir, "Alririo Updater"); } }
 
-        static string Status()
-        {
-            return Microsoft.Win32.Registry.CurrentUser.OpenSubKey(CoreMachine.LiveUpdater).GetValue("CurrentStatus") as string;
-        }
-
         static void EditCatalog(CoreMachine m, Func<string, string> edit)
         {
             string catalog = Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml");
@@ -56,7 +51,7 @@ namespace ALU.Tests
                         Ui.Field<Button>(u, "btn_S1_Install").PerformClick();
                         step = 1;
                     }
-                    else if (step == 1 && (u = Of<frmUpdater>(open)) != null && Status() == "4" && open.Any(f => f.GetType().Name == "MessageBoxForm"))
+                    else if (step == 1 && (u = Of<frmUpdater>(open)) != null && CoreMachine.Status() == "4" && open.Any(f => f.GetType().Name == "MessageBoxForm"))
                     {
                         progress = Label(u, "lab_S2_Status");
                         sums = new[] { "label_Sum_Success_Count", "label_Sum_Fail_Count", "label_Sum_Remain_Count", "label_Sum_DownloadOnly_Count" }.Select(n => Label(u, n)).ToArray();
@@ -137,7 +132,7 @@ namespace ALU.Tests
                     else if (step == 1 && box != null)
                     {
                         message = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)) + box.Text;
-                        status = Status();
+                        status = CoreMachine.Status();
                         box.DialogResult = DialogResult.OK;
                         step = 2;
                     }
@@ -179,7 +174,7 @@ namespace ALU.Tests
                         }
                         else if (step == 2 && Answer(open, DialogResult.Yes))
                             step = 3;
-                        else if (step == 3 && Status() == "4" && Answer(open, DialogResult.Cancel))
+                        else if (step == 3 && CoreMachine.Status() == "4" && Answer(open, DialogResult.Cancel))
                             step = 4;
                         else if (step == 4 && u != null && !open.Any(f => f.GetType().Name == "MessageBoxForm"))
                         {
@@ -221,7 +216,7 @@ namespace ALU.Tests
                         Ui.Field<Button>(u, "btn_S1_Install").PerformClick();
                         step = 2;
                     }
-                    else if (step == 2 && Status() == "4" && Answer(open, DialogResult.Cancel))
+                    else if (step == 2 && CoreMachine.Status() == "4" && Answer(open, DialogResult.Cancel))
                         step = 3;
                     else if (step == 3 && !open.Any(f => f.GetType().Name == "MessageBoxForm"))
                     {
@@ -272,7 +267,7 @@ namespace ALU.Tests
                         Ui.Field<Button>(u, "btn_S1_Install").PerformClick();
                         step = 1;
                     }
-                    else if (step == 1 && Status() == "4" && Answer(open, DialogResult.Cancel))
+                    else if (step == 1 && CoreMachine.Status() == "4" && Answer(open, DialogResult.Cancel))
                         step = 2;
                     else if (step == 2 && !open.Any(f => f.GetType().Name == "MessageBoxForm"))
                     {

@@ -180,7 +180,7 @@ namespace ALU.Tests
                         Ui.Field<Button>(d, "button_Reinstall").PerformClick();
                         step = 3;
                     }
-                    else if (step == 3 && u != null && Microsoft.Win32.Registry.CurrentUser.OpenSubKey(CoreMachine.LiveUpdater).GetValue("CurrentStatus") as string == "4")
+                    else if (step == 3 && u != null && CoreMachine.Status() == "4")
                     {
                         Assert.Null(menu);
                         u.Close();

@@ -212,7 +212,7 @@ namespace ALU.Tests
                         shown |= updater.ShowInTaskbar || (updater.Visible && updater.WindowState != FormWindowState.Minimized);
                 });
                 Assert.False(shown);
-                Assert.Equal("0", Microsoft.Win32.Registry.CurrentUser.OpenSubKey(CoreMachine.LiveUpdater).GetValue("CurrentStatus"));
+                Assert.Equal("0", CoreMachine.Status());
                 Assert.True(File.Exists(Path.Combine(CoreMachine.DataDir, "Alririo Updater", "ServerInfo_Local.xml_ori.xml")));
             }
         }
