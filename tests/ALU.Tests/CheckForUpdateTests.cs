@@ -138,5 +138,54 @@ namespace ALU.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AnEmptyCatalogGivesNoListAndTheNextCheckStillReachesTheServer()
+        {
+            using (var m = new CoreMachine())
+            {
+                string catalog = Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml");
+                byte[] text = File.ReadAllBytes(catalog);
+                File.WriteAllText(catalog, "");
+                Config c = m.Load();
+                var info = new ServerInfo();
+                Assert.Null(m.Check(c, info));
+                Assert.False(info._Success);
+                File.WriteAllBytes(catalog, text);
+                info = new ServerInfo();
+                m.Check(c, info);
+                Assert.True(info._Success);
+                Assert.Equal(4, Records(m.StatusFile(c)).Length);
+            }
+        }
+
+        [Fact]
+        public void WithLocalFilesAnEmptyDriverListStillOffersTheDeployedApplication()
+        {
+            using (var m = new CoreMachine())
+            {
+                Config c = m.Load();
+                c.bLocalXmlVersion = true;
+                Directory.CreateDirectory(Path.GetDirectoryName(c.sServerInfo));
+                File.WriteAllText(c.sServerInfo.Replace(".xml", "_Local.xml"), "");
+                string catalog = File.ReadAllText(Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml"));
+                File.WriteAllText(c.sAppDeployInfo, "<Root>" + catalog.Substring(catalog.IndexOf("<Application>")).Replace("InstallType=\"1\"", "InstallType=\"U\""));
+                var info = new ServerInfo();
+                ArrayList list = m.Check(c, info);
+                Assert.True(info._Success);
+                Assert.Equal(new[] { "Demo Tool" }, list.Cast<string[]>().Select(f => f[6]));
+            }
+        }
+
+        [Fact]
+        public void WithoutTheUpdaterKeyTheProgramFolderIsTakenFromTheCurrentFolder()
+        {
+            using (var m = new CoreMachine())
+            {
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(CoreMachine.LiveUpdater);
+                Config c = m.Load();
+                Assert.Equal(Path.Combine(System.Environment.CurrentDirectory, "Alririo\\Alririo Updater"), c.sInstalledDir);
+            }
+        }
     }
 }

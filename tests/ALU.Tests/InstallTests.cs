@@ -283,5 +283,30 @@ namespace ALU.Tests
                 Assert.Equal(new[] { "{6F1C2A3B-4D5E-4F60-8172-93A4B5C6D7E8}", "DemoTool_2.1.zip", "Y" }, new[] { (string)node.Attribute("GUID"), (string)node.Attribute("URL"), (string)node.Attribute("STATUS") });
             }
         }
+
+        [Fact]
+        public void AFixPackResultFileThatDoesNotParseLeavesTheFileFreeForTheNextWriter()
+        {
+            using (var m = new CoreMachine())
+            {
+                Config c = m.Load();
+                Directory.CreateDirectory(Path.GetDirectoryName(c.sFPResultFile));
+                File.WriteAllText(c.sFPResultFile, "<Result>");
+                var u = (frmUpdater)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(frmUpdater));
+                GC.SuppressFinalize(u);
+                typeof(frmUpdater).GetField("oConfig", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(u, c);
+                Assert.ThrowsAny<System.Xml.XmlException>(() => u.AddFixpackResult(new string[17], "0"));
+                bool free = false;
+                var other = new System.Threading.Thread(() =>
+                {
+                    using (var mutex = new System.Threading.Mutex(false, "ALU_FPRESULT"))
+                        if (free = mutex.WaitOne(2000))
+                            mutex.ReleaseMutex();
+                });
+                other.Start();
+                other.Join();
+                Assert.True(free);
+            }
+        }
     }
 }

@@ -12,10 +12,17 @@ namespace ALU.Tests
         /// Starts ALU in the locale and returns the licence's Agree button, the window's left panel
         /// and check button, and the help page's file name when that file is in the install folder.
         /// </summary>
-        static string[] Texts(string locale)
+        static string[] Texts(string locale, string language = null)
         {
-            using (new CoreMachine())
+            using (var m = new CoreMachine())
             {
+                // A language the demo server has no catalog in gets the English one.
+                if (language != null)
+                {
+                    string dir = Path.Combine(m.Content, "ServerInfo", language, "DX4860");
+                    Directory.CreateDirectory(dir);
+                    File.Copy(Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml"), Path.Combine(dir, "DX4860_XXX_" + language + ".xml"));
+                }
                 string agree = null, history = null, check = null, help = null;
                 RunMain(new string[0], open =>
                 {
@@ -51,6 +58,12 @@ namespace ALU.Tests
         public void ALanguageWithoutATableGetsEnglish()
         {
             Assert.Equal(new[] { "Agree", "Update History", "Check for Updates", "Help_en.htm" }, Texts("ar_EG.UTF-8"));
+        }
+
+        [Fact]
+        public void AnEstonianUserGetsTheEstonianHelpPage()
+        {
+            Assert.Equal("Help_et.htm", Texts("et_EE.UTF-8", "ET")[3]);
         }
     }
 }

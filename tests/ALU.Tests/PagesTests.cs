@@ -195,5 +195,48 @@ namespace ALU.Tests
                 Assert.Equal("", queued[14]);
             }
         }
+
+        [Fact]
+        public void AHistoryRecordThatIsNotReinstallableCannotBeReinstalledFromItsDetail()
+        {
+            using (var m = new CoreMachine())
+            {
+                LogNRegistry.SetRegistry_EULA();
+                string data = Path.Combine(CoreMachine.DataDir, "Alririo Updater");
+                string manual = Path.Combine(data, "Download", "Manual_1.0.zip");
+                Directory.CreateDirectory(Path.GetDirectoryName(manual));
+                File.Copy(Path.Combine(m.Content, "GDFiles", "Manual_1.1.zip"), manual);
+                string[] record = { "M", "1.0", "Manual_1.0.zip", "155", "N", "", "DX4860 User Manual", "-", "0", "The user manual, edition 1.0.", "root", manual, "Y", "", "N", "0", "" };
+                File.WriteAllText(Path.Combine(data, "ALU_History.xml"), "<ALU_History><Record OpDate=\"12/01/2026\" OpDateDetail=\"12/01/2026 10:20:30\" Reinstallable=\"N\" Hide=\"\" LocalPath=\"" + manual + "\">"
+                    + string.Join("|", record) + "</Record></ALU_History>");
+                int step = 0;
+                bool? reinstall = null;
+                RunMain(new string[0], open =>
+                {
+                    frmUpdater u = Of<frmUpdater>(open);
+                    frmHistoryDetail d = Of<frmHistoryDetail>(open);
+                    Menu menu = u == null ? null : OpenMenu(u);
+                    if (step == 0 && Listed(open) != null)
+                    {
+                        RightClickRow(u, List(u, "glList_History"), 0);
+                        step = 1;
+                    }
+                    else if (step == 1 && menu != null)
+                    {
+                        ChooseItem(u, menu, 0);   // the detail
+                        step = 2;
+                    }
+                    else if (step == 2 && d != null && d.Visible)
+                    {
+                        reinstall = Ui.Field<Button>(d, "button_Reinstall").Enabled;
+                        d.Close();
+                        step = 3;
+                    }
+                    else if (step == 3 && d == null)
+                        u.Close();
+                });
+                Assert.False(reinstall);
+            }
+        }
     }
 }

@@ -164,6 +164,7 @@ namespace NorsaTo
 
                 protected override void OnMouseEnter(EventArgs e)
                 {
+                    base.OnMouseEnter(e);
                     _iType = 1;
                     this.Invalidate();
                 }
@@ -173,6 +174,7 @@ namespace NorsaTo
                 /// </summary>
                 protected override void OnMouseLeave(EventArgs e)
                 {
+                    base.OnMouseLeave(e);
                     _iType = 0;
                     this.Invalidate();
                 }
@@ -195,6 +197,7 @@ namespace NorsaTo
 
                 protected override void OnEnabledChanged(EventArgs e)
                 {
+                    base.OnEnabledChanged(e);
                     // Re-enabling returns the control to normal even while the pointer is over it.
                     _iType = this.Enabled ? 0 : 3;
                     this.Invalidate();

@@ -170,6 +170,8 @@ namespace NorsaTo
 						int iContent_Length = (int)HttpWResponse.ContentLength;
 						if (iContent_Length == 0)
 						{
+							HttpWResponse.Close();
+							HttpWResponse = null;
 							return stringXml;
 						}
 
@@ -204,6 +206,8 @@ namespace NorsaTo
 							{
 								LogNRegistry.Log2File("", ex, "AlririoGetDriverXML.GetDriverXML()");
 								_szErrMsg = ex.Message.ToString() + "\r\n";
+								HttpWResponse.Close();
+								HttpWResponse = null;
 								return stringXml;
 							}
 						}
@@ -220,6 +224,8 @@ namespace NorsaTo
 						if (!System.IO.File.Exists(szPath))
 						{
 							stringXml = string.Empty;
+							HttpWResponse.Close();
+							HttpWResponse = null;
 							return stringXml;
 						}
 
@@ -374,6 +380,8 @@ namespace NorsaTo
 					int iContent_Length = (int)HttpWResponse.ContentLength;
 					if (iContent_Length == 0)
 					{
+						HttpWResponse.Close();
+						HttpWResponse = null;
 						return stringXml;
 					}
 
@@ -405,6 +413,8 @@ namespace NorsaTo
 						{
 							LogNRegistry.Log2File("", ex, "AlririoGetDriverXML.GetDriverXML()");
 							sError = ex.Message.ToString() + "\r\n";
+							HttpWResponse.Close();
+							HttpWResponse = null;
 							return stringXml;
 						}
 					}
@@ -416,6 +426,8 @@ namespace NorsaTo
 				else
 				{
 					sError = "Error Code Return = " + HttpWResponse.Headers["AlririoCode"].ToString();
+					HttpWResponse.Close();
+					HttpWResponse = null;
 					return stringXml;
 				}
 			}

@@ -529,11 +529,11 @@ namespace NorsaTo
             string strValue = "Alririo";
             try
             {
-                // OpenSubKey returns null when the key is missing, and GetValue then throws. The
-                // catch settles on "Alririo" without trying the Live Updater key, which is read
-                // only when the OEM key exists but has no Brand value.
+                // OpenSubKey returns null when the key is missing, which gives no Brand value, so
+                // the Live Updater key is read whenever the OEM key has no Brand value.
                 RegistryKey rk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\OEM\\Metadata");
-                object oBrand = rk.GetValue("Brand");
+                object oBrand = rk?.GetValue("Brand");
+                rk?.Close();
                 if (oBrand != null)
                 {
                     strValue = oBrand.ToString();
@@ -543,10 +543,10 @@ namespace NorsaTo
                 }
                 else
                 {
-                    // Reached only when the OEM key opened but held no Brand value; a missing Live
-                    // Updater key throws the same way and ends in the catch.
+                    // A missing Live Updater key makes GetValue throw, which ends in the catch.
                     rk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alririo\\Live Updater");
                     oBrand = rk.GetValue("BrandName");
+                    rk.Close();
 
                     if (oBrand != null)
                     {

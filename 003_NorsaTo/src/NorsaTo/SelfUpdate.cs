@@ -38,16 +38,7 @@ namespace NorsaTo
                     Directory.CreateDirectory(sTmpDir);
                 }
                 #region 解壓縮檔案_
-                Shell32.ShellClass shellClass = new Shell32.ShellClass();
-                //來源檔案 
-                Shell32.Folder SourceFile = shellClass.NameSpace(_sFilePath);
-                //目的資料夾 
-                Shell32.Folder DestinationFolder = shellClass.NameSpace(sTmpDir);
-
-                Shell32.FolderItems sourceItem = SourceFile.Items();
-
-                //(4 不顯示介面進行動作; 20 不顯示且自動寫回複蓋)
-                DestinationFolder.CopyHere(sourceItem, 20);
+                UnZipper.UnZipTo(_sFilePath, sTmpDir);
                 #endregion
 
             }

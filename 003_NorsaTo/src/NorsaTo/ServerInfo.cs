@@ -42,6 +42,7 @@ namespace NorsaTo
                     StreamReader srRead = new StreamReader(fsRead);
 
                     ServerResult = srRead.ReadToEnd();
+                    srRead.Close();
                     if (ServerResult == "")
                     {
                         this._Success = false;
@@ -278,6 +279,8 @@ namespace NorsaTo
                         }
                         if (AlririoHTTP_Timing.Contains("302"))
                         {
+                            if (oConfig.szReSEQ != string.Empty && nChecker_ReSEQ++ >= oConfig.szReSEQ.Length)
+                                break;
                             oConfig.szReSEQ = AlririoHTTP_Str;
                             LogNRegistry.Log2File("",
                                 String.Format("REDIRECT ALURC:{0} ReSEQ:{1}", AlririoHTTP_Timing, oConfig.szReSEQ),
@@ -314,11 +317,7 @@ namespace NorsaTo
                         if (VistaSecurity.IsVistaOrHigher())
                         {
                             FileSecurity fSecurity = File.GetAccessControl(oConfig.sServerInfo + "_ori.xml");
-                            AuthorizationRuleCollection authRules = fSecurity.GetAccessRules(true, true, typeof(NTAccount));
-                            foreach (FileSystemAccessRule r in authRules)
-                            {
-                                fSecurity.AddAccessRule(new FileSystemAccessRule(r.IdentityReference.Value.ToString(), FileSystemRights.FullControl, AccessControlType.Allow));
-                            }
+                            fSecurity.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
                             File.SetAccessControl(oConfig.sServerInfo + "_ori.xml", fSecurity);
                         }
                     }
@@ -366,6 +365,7 @@ namespace NorsaTo
                 {
                     LogNRegistry.Log2File("", ex, "CheckForUpdate()");
                     bDriverExist = false;
+                    xmlDriverDoc.AppendChild(xmlDriverDoc.CreateElement("Root"));
                 }
 
                 bool bAppDeployExist = true;
@@ -388,11 +388,7 @@ namespace NorsaTo
                 if (VistaSecurity.IsVistaOrHigher())
                 {
                     FileSecurity fSecurity2 = File.GetAccessControl(oConfig.sServerInfo + "_debug.xml");
-                    AuthorizationRuleCollection authRules = fSecurity2.GetAccessRules(true, true, typeof(NTAccount));
-                    foreach (FileSystemAccessRule r in authRules)
-                    {
-                        fSecurity2.AddAccessRule(new FileSystemAccessRule(r.IdentityReference.Value.ToString(), FileSystemRights.FullControl, AccessControlType.Allow));
-                    }
+                    fSecurity2.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
                     File.SetAccessControl(oConfig.sServerInfo + "_debug.xml", fSecurity2);
                 }
 
@@ -464,11 +460,7 @@ namespace NorsaTo
                 if (VistaSecurity.IsVistaOrHigher())
                 {
                     FileSecurity fSecurity3 = File.GetAccessControl(oConfig.sServerInfo);
-                    AuthorizationRuleCollection authRules = fSecurity3.GetAccessRules(true, true, typeof(NTAccount));
-                    foreach (FileSystemAccessRule r in authRules)
-                    {
-                        fSecurity3.AddAccessRule(new FileSystemAccessRule(r.IdentityReference.Value.ToString(), FileSystemRights.FullControl, AccessControlType.Allow));
-                    }
+                    fSecurity3.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
                     File.SetAccessControl(oConfig.sServerInfo, fSecurity3);
                 }
 
@@ -1173,6 +1165,8 @@ namespace NorsaTo
             {
                 char[] separator2 = new char[] { '~' };
                 string[] arrRange2 = _range.Split(separator2);
+                if (arrRange2.Length < 2)
+                    continue;
                 string _snstart = arrRange2[0];
                 string _snend = arrRange2[1];
                 if (StrGreaterEqThan(_sn, _snstart) && StrLessEqThan(_sn, _snend))
@@ -1242,12 +1236,12 @@ namespace NorsaTo
             {
                 bool oput = true;
                 TmpDriverItem item1 = TempList[si] as TmpDriverItem;
-                for (int j = si + 1; j < TempList.Count; j++)
+                for (int j = 0; j < TempList.Count; j++)
                 {
                     TmpDriverItem item2 = TempList[j] as TmpDriverItem;
                     if ((item1.szHWID == item2.szHWID) && Common.IsVersionNewer(item2.szVersion, item1.szVersion))
                     {
-                        LogNRegistry.Log2File("", string.Format("Found a dup, {0} with V{1} will be ignored.", item2.szHWID, item2.szVersion), "PurgeNodes");
+                        LogNRegistry.Log2File("", string.Format("Found a dup, {0} with V{1} will be ignored.", item1.szHWID, item1.szVersion), "PurgeNodes");
                         oput = false;
                         break;
                     }
@@ -1283,7 +1277,7 @@ namespace NorsaTo
                 XmlNode oNode_Item = oNode_Items.ChildNodes[i];
                 sInstallType = string.Empty;
                 LogNRegistry.Log2File("",
-                    "==> Processing Node:" + oNode_Item.Attributes["Name"].Value, "CheckDriver()");
+                    "==> Processing Node:" + oNode_Item.Attributes["Name"]?.Value, "CheckDriver()");
                 // Filter : Install type
                 if (oNode_Item.Attributes["InstallType"] == null)
                     continue;
@@ -1355,7 +1349,7 @@ namespace NorsaTo
                 bool bExact;
                 bool bNewer;
                 bIsVersion = oConfig.CheckInfVersion_2(ref lstNormInfItem, arrData[5].ToUpper(Common.stCultureInfo_enUS), out bExact, out bNewer);
-                LogNRegistry.Log2File("", String.Format("{0}-Match-:{1}", oNode_Item.Attributes["Name"].Value, bIsVersion.ToString()), "CheckDriver()");
+                LogNRegistry.Log2File("", String.Format("{0}-Match-:{1}", oNode_Item.Attributes["Name"]?.Value, bIsVersion.ToString()), "CheckDriver()");
 
                 if (oNode_Item.Attributes["Version"] == null)
                     continue;

@@ -59,10 +59,12 @@ namespace NorsaTo
                 if (szFileExtName == ".EXE")
                 {
                     oProcess = new Process();
-                    oProcess.StartInfo.FileName = saTmp[2];
+                    oProcess.StartInfo.FileName = szFile;
                     oProcess.Start();
                     oProcess.WaitForExit();
                     iExitCode = oProcess.ExitCode;
+                    saTmp[10] = (iExitCode == 0) || (iExitCode == 1) ? "Y" : "N";
+                    _Success = saTmp[10] == "Y";
                 }
                 else if (szFileExtName == ".ZIP")
                 {
@@ -83,11 +85,7 @@ namespace NorsaTo
                             Directory.CreateDirectory(szUnzipPath);
                         }
 
-                        Shell32.ShellClass sc = new Shell32.ShellClass();
-                        Shell32.Folder SrcFlder = sc.NameSpace(szFile);
-                        Shell32.Folder DestFlder = sc.NameSpace(szUnzipPath);
-                        Shell32.FolderItems items = SrcFlder.Items();
-                        DestFlder.CopyHere(items, 20);
+                        UnZipper.UnZipTo(szFile, szUnzipPath);
                     }
                     else
                     {
@@ -102,7 +100,7 @@ namespace NorsaTo
                         FileInfo[] oFiles = oDir.GetFiles();
                         foreach (FileInfo file in oFiles)
                         {
-                            file.CopyTo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\" + file.Name);
+                            file.CopyTo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\" + file.Name, true);
                         }
                         oFiles = null;
                         oDir = null;
@@ -140,7 +138,8 @@ namespace NorsaTo
                                     }
                                     catch
                                     {
-                                        return;
+                                        iExitCode = -1;
+                                        break;
                                     }
                                 }
                             }
@@ -177,6 +176,7 @@ namespace NorsaTo
         public int InstallDriver(ref string sFileName, ref string sExcuteCmd, ref Config oConfig)
         {
             int iExitCode = 1;
+            _Success = false;
 
             string szFile = Path.Combine(oConfig.sDownloadTmpPath, sFileName);
             FileInfo oFileInfo = new FileInfo(szFile);
@@ -206,7 +206,7 @@ namespace NorsaTo
                 catch
                 {
                     _Success = false;
-                    return 0;
+                    return 1;
                 }
             }
             else if ((szFileExtName == ".ZIP") || (szFileExtName2 == ".zip"))
@@ -278,12 +278,14 @@ namespace NorsaTo
 
                                 oProcSI.WorkingDirectory = @"C:\";
                                 oProcess1.Close();
+                                if (iExitCode != 0)
+                                    break;
                             }
                             catch (Exception oExp)
                             {
                                 LogNRegistry.Log2File(string.Empty, oExp, "UpdateItem.InstallDriver()");
                                 _Success = false;
-                                return 0;
+                                return 1;
                             }
                         }
                     }
@@ -372,7 +374,7 @@ namespace NorsaTo
             {
                 try
                 {
-                    oFileInfo.CopyTo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\" + sFileName);
+                    oFileInfo.CopyTo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\" + sFileName, true);
                     oFileInfo = null;
                     _Success = true;
                     return 0;
@@ -413,18 +415,14 @@ namespace NorsaTo
                 {
                     Directory.CreateDirectory(szUnzipPath);
                 }
-                Shell32.ShellClass sc;
                 try
                 {
-                    sc = new Shell32.ShellClass();
-                    Shell32.Folder SrcFlder = sc.NameSpace(szFile);
-                    Shell32.Folder DestFlder = sc.NameSpace(szUnzipPath);
-                    Shell32.FolderItems items = SrcFlder.Items();
-                    DestFlder.CopyHere(items, 20);
+                    UnZipper.UnZipTo(szFile, szUnzipPath);
                 }
                 catch
                 {
-                    
+                    _Success = false;
+                    return 1;
                 }
 
                 //判断安装类型
@@ -432,7 +430,7 @@ namespace NorsaTo
                 FileInfo[] oFiles = oDir.GetFiles();
                 foreach (FileInfo file in oFiles)
                 {
-                    file.CopyTo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\" + file.Name);
+                    file.CopyTo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\" + file.Name, true);
                 }
                 oFiles = null;
                 oDir = null;
@@ -460,7 +458,7 @@ namespace NorsaTo
             {
                 try
                 {
-                    oFileInfo.CopyTo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\" + sFileName);
+                    oFileInfo.CopyTo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\" + sFileName, true);
                     oFileInfo = null;
                     _Success = true;
                     return 0;

@@ -261,9 +261,11 @@ namespace NorsaTo
                 LogNRegistry.Log2File("", "detected platform as Windows XP", "IsAdmin()");
                 return (true);
             }
-            WindowsIdentity cur_id = WindowsIdentity.GetCurrent();
-            WindowsPrincipal principal = new WindowsPrincipal(cur_id);
-            return (principal.IsInRole(WindowsBuiltInRole.Administrator));
+            using (WindowsIdentity cur_id = WindowsIdentity.GetCurrent())
+            {
+                WindowsPrincipal principal = new WindowsPrincipal(cur_id);
+                return (principal.IsInRole(WindowsBuiltInRole.Administrator));
+            }
         }
 
         /// <summary>

@@ -162,11 +162,11 @@ namespace NorsaTo
             string _reg_brand = "Alririo";
             try
             {
-                // A missing key makes OpenSubKey return null. The call on the next line then
-                // throws into the catch below, which keeps the default brand. A missing value
-                // returns null instead and moves on to the second key.
+                // A missing key makes OpenSubKey return null, which counts as a missing value: it
+                // moves on to the second key.
                 RegistryKey mRK = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\OEM\\Metadata");
-                object mObj = mRK.GetValue("Brand");
+                object mObj = mRK?.GetValue("Brand");
+                mRK?.Close();
                 if (mObj != null)
                 {
                     _reg_brand = mObj.ToString();
@@ -175,10 +175,11 @@ namespace NorsaTo
                 }
                 else
                 {
-                    // This key is read only when the first key exists but has no Brand value. If
-                    // it holds no BrandName value, the default brand stays.
+                    // This key is read when the first key has no Brand value. If it holds no
+                    // BrandName value, the default brand stays.
                     mRK = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alririo\\Live Updater");
                     mObj = mRK.GetValue("BrandName");
+                    mRK.Close();
                     if (mObj != null)
                     {
                         _reg_brand = mObj.ToString();
@@ -985,6 +986,8 @@ namespace NorsaTo
                 {
                     components.Dispose();
                 }
+                if (m_trayiconEULA != null)
+                    m_trayiconEULA.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -102,6 +102,7 @@ namespace NorsaTo
             }
 
             this.label_Status.Text = m_owner._lab_InstallStatus + " : " + s_Status;
+            s_Status = string.Empty;
 
             if (m_HRec.m_saNodeInfo[0] == "A")//应用程式
             {
@@ -136,9 +137,9 @@ namespace NorsaTo
 
         private void frmHistoryDetail_Load(object sender, EventArgs e)
         {
-            // Checks the file again at load time, so a file removed after construction leaves the
-            // button disabled.
-            if (System.IO.File.Exists(m_HRec.m_szLocalFilePath))
+            // Checks the flag and the file again at load time, so a file removed after
+            // construction leaves the button disabled.
+            if (m_HRec.m_szReInstallable == "Y" && System.IO.File.Exists(m_HRec.m_szLocalFilePath))
             {
                 this.button_Reinstall.Enabled = true;
                 return;

@@ -82,6 +82,7 @@ namespace NorsaTo
 
             picALU.Invalidate();
             Graphics g = Graphics.FromImage(picALU.Image);
+            g.Dispose();
 
             // Rebuilt from _frm_Func4_Ori on every call so the count suffix does not pile up.
             // Sum_Hidden 3 gives " (3)".
@@ -647,8 +648,8 @@ namespace NorsaTo
                         }
 
                         // The size may carry thousands separators, so "1,048,576" becomes 1048576.
-                        // A size that fails to parse leaves the row out of the list and the
-                        // totals, but it is already in alStatus.
+                        // A size that fails to parse counts as 0, so the row stays in the list at
+                        // the same index as in alStatus.
                         try
                         {
                             //sItem[3] Size
@@ -656,7 +657,6 @@ namespace NorsaTo
                         }
                         catch (Exception)
                         {
-                            continue;
                         }
 
                         glList_S2_Download.Items.Add(record);
@@ -1070,6 +1070,7 @@ namespace NorsaTo
                     tempprocess.StartInfo.FileName = "ALU_Notify.exe";
                     tempprocess.StartInfo.Arguments = sHintsValue;
                     tempprocess.Start();
+                    tempprocess.Dispose();
                 }
             }
             catch (Exception ex)

@@ -549,6 +549,7 @@ namespace NorsaTo
                 catch (Exception w)
                 {
                     oConfig.SetStatus("1", "0");
+                    alStatus.Clear();
                     btn_S1_Install.Enabled = true;
                 }
             }

@@ -162,8 +162,8 @@ namespace NorsaTo
                 else
                 {
                     // No active job on this tick: every "D" entry is treated as finished and added
-                    // to history here. A "B" entry with an empty field 11 makes FileInfo throw,
-                    // which ends in the catch below.
+                    // to history here. A "B" entry is copied to Documents only when field 11 holds
+                    // its downloaded file.
                     timer1.Stop();
                     prog_S2_Current.Value = prog_S2_Current.Maximum;
                     lab_S2_Status.Text = string.Format("{0} 100% {1})", sDownloadCount, _lab_Complete);
@@ -174,7 +174,7 @@ namespace NorsaTo
                         if (st[14] == "D")
                         {
                             st[12] = "Y";
-                            if (st[0] == "B")
+                            if (st[0] == "B" && st[11] != string.Empty)
                             {
                                 FileInfo sFileInfo = new FileInfo(st[11]);
                                 string sOutputFileDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\" + sFileInfo.Name;
@@ -428,25 +428,54 @@ namespace NorsaTo
 
         private void frmUpdater_FormClosed(object sender, FormClosedEventArgs e)
         {
+            // Each step has a catch of its own, so one that throws is logged and skips none of the
+            // saves after it.
             try
             {
                 if (VistaSecurity.IsAdmin() && oConfig._CurrentStatus == "0")
                     oConfig.DeleteALUinRun();
-                // All these steps share one empty catch, so an exception skips every step after
-                // it.
                 foreach (Process proc in Process.GetProcessesByName("ALU_Notify"))
                     proc.Kill();
+            }
+            catch (Exception ex)
+            {
+                LogNRegistry.Log2File("", ex, "frmUpdater_FormClosed");
+            }
+            try
+            {
                 if (manager != null)
                     manager.Dispose();
+            }
+            catch (Exception ex)
+            {
+                LogNRegistry.Log2File("", ex, "frmUpdater_FormClosed");
+            }
+            try
+            {
                 if (_bHasUpdate)
                     SaveDriver_History();
+            }
+            catch (Exception ex)
+            {
+                LogNRegistry.Log2File("", ex, "frmUpdater_FormClosed");
+            }
+            try
+            {
                 if (_bAddHidden)
                     SaveDriver_Hidden();
+            }
+            catch (Exception ex)
+            {
+                LogNRegistry.Log2File("", ex, "frmUpdater_FormClosed");
+            }
+            try
+            {
                 oConfig.SetAutoUpdate();
                 Application.Exit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogNRegistry.Log2File("", ex, "frmUpdater_FormClosed");
             }
         }
         #endregion
@@ -494,18 +523,11 @@ namespace NorsaTo
             }
             w.WriteEndElement();
             w.Close();
-            // On Vista or later, every identity already in the file's ACL is given FullControl, so
-            // other accounts can rewrite the file.
+            // On Vista or later, the user running the updater is given FullControl, so its
+            // unelevated window can rewrite the file that an elevated run wrote.
             if (!VistaSecurity.IsVistaOrHigher()) return;
             FileSecurity fileSecurity = File.GetAccessControl(oConfig.sHistoryFile);
-            AuthorizationRuleCollection rules = fileSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount));
-            foreach (FileSystemAccessRule eachRule in rules)
-            {
-                fileSecurity.AddAccessRule(
-                    new FileSystemAccessRule(eachRule.IdentityReference.Value.ToString(),
-                    FileSystemRights.FullControl, AccessControlType.Allow)
-                    );
-            }
+            fileSecurity.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
             File.SetAccessControl(oConfig.sHistoryFile, fileSecurity);
         }
 
@@ -517,6 +539,8 @@ namespace NorsaTo
                 FileStream fsReadHistoryXmlFile = new FileStream(oConfig.sHistoryFile, FileMode.Open, FileAccess.Read);
                 StreamReader readHistoryFile = new StreamReader(fsReadHistoryXmlFile);
                 string strReadHistoryData = readHistoryFile.ReadToEnd();
+                readHistoryFile.Close();
+                fsReadHistoryXmlFile.Close();
                 XmlDocument doc = new XmlDocument();
                 // No resolver, so no external DTDs or entities are fetched while loading.
                 doc.XmlResolver = null;
@@ -537,8 +561,6 @@ namespace NorsaTo
                     h.m_szLocalFilePath = n.Attributes["LocalPath"].Value;
                     oConfig.g_al_HistoryRecords.Add(h);
                 }
-                readHistoryFile.Close();
-                fsReadHistoryXmlFile.Close();
             }
             catch (Exception ex)
             {
@@ -886,14 +908,7 @@ namespace NorsaTo
             w.Close();
             if (!VistaSecurity.IsVistaOrHigher()) return;
             FileSecurity fileSecurity = File.GetAccessControl(oConfig.sHiddenFile);
-            AuthorizationRuleCollection rules = fileSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount));
-            foreach (FileSystemAccessRule eachRule in rules)
-            {
-                fileSecurity.AddAccessRule(
-                    new FileSystemAccessRule(eachRule.IdentityReference.Value.ToString(),
-                    FileSystemRights.FullControl, AccessControlType.Allow)
-                    );
-            }
+            fileSecurity.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
             File.SetAccessControl(oConfig.sHiddenFile, fileSecurity);
         }
 
@@ -906,6 +921,8 @@ namespace NorsaTo
                 FileStream fsReadHiddenXmlFile = new FileStream(oConfig.sHiddenFile, FileMode.Open, FileAccess.Read);
                 StreamReader readHiddenFile = new StreamReader(fsReadHiddenXmlFile);
                 string strReadHiddenData = readHiddenFile.ReadToEnd();
+                fsReadHiddenXmlFile.Close();
+                readHiddenFile.Close();
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.LoadXml(strReadHiddenData);
@@ -920,8 +937,6 @@ namespace NorsaTo
                     string[] sNodeInfo = n.InnerText.Split('|');
                     oConfig.g_lst_HiddenItems.Add(sNodeInfo);
                 }
-                fsReadHiddenXmlFile.Close();
-                readHiddenFile.Close();
             }
             catch (Exception ex)
             {

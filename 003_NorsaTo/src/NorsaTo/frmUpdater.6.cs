@@ -126,51 +126,57 @@ namespace NorsaTo
             // process that opens the same name, not only threads of this form.
             Mutex oMutex = new Mutex(false, "ALU_FPRESULT");
             oMutex.WaitOne();
-            XmlDocument oDoc = new XmlDocument();
-            // With no resolver, external DTDs and entities referenced by the file are not fetched
-            // while loading.
-            oDoc.XmlResolver = null;
-            XmlTextWriter oXMLWriter;
-
             try
             {
-                oDoc.Load(oConfig.sFPResultFile);
+                XmlDocument oDoc = new XmlDocument();
+                // With no resolver, external DTDs and entities referenced by the file are not fetched
+                // while loading.
+                oDoc.XmlResolver = null;
+                XmlTextWriter oXMLWriter;
+
+                try
+                {
+                    oDoc.Load(oConfig.sFPResultFile);
+                }
+                catch (FileNotFoundException)
+                {
+                    // First write: create the file with an empty Result root element and reload it, so
+                    // the code below always has a DocumentElement to append to.
+                    oXMLWriter = new XmlTextWriter(oConfig.sFPResultFile, System.Text.Encoding.UTF8);
+                    oXMLWriter.Formatting = System.Xml.Formatting.Indented;
+                    oXMLWriter.WriteProcessingInstruction("xml", "version='1.0' encoding='UTF-8'");
+                    oXMLWriter.WriteStartElement("Result");
+                    oXMLWriter.Close();
+                    oDoc.Load(oConfig.sFPResultFile);
+                }
+
+                XmlNode root = oDoc.DocumentElement;
+
+                XmlElement oParentNode = oDoc.CreateElement("AlririoLiveUpdate");
+                oParentNode.SetAttribute("SN", oConfig.sSerialNo);
+                oParentNode.SetAttribute("SIID", oConfig.sSIID);
+
+                XmlElement oNode = oDoc.CreateElement("Node");
+                oNode.SetAttribute("GUID", _NodeInformation[(int)COL_Index.GUID]);
+                oNode.SetAttribute("URL", _NodeInformation[2]);
+                oNode.SetAttribute("STATUS", _NodeInformation[(int)COL_Index.Switch]);
+
+                // An empty return code leaves the Node element without text content.
+                if (_returnCode != String.Empty)
+                {
+                    XmlText oTXT = oDoc.CreateTextNode(_returnCode);
+                    oNode.AppendChild(oTXT);
+                }
+
+                oParentNode.AppendChild(oNode);
+                root.AppendChild(oParentNode);
+                oDoc.Save(oConfig.sFPResultFile);
             }
-            catch (FileNotFoundException)
+            finally
             {
-                // First write: create the file with an empty Result root element and reload it, so
-                // the code below always has a DocumentElement to append to.
-                oXMLWriter = new XmlTextWriter(oConfig.sFPResultFile, System.Text.Encoding.UTF8);
-                oXMLWriter.Formatting = System.Xml.Formatting.Indented;
-                oXMLWriter.WriteProcessingInstruction("xml", "version='1.0' encoding='UTF-8'");
-                oXMLWriter.WriteStartElement("Result");
-                oXMLWriter.Close();
-                oDoc.Load(oConfig.sFPResultFile);
+                oMutex.ReleaseMutex();
+                oMutex.Close();
             }
-
-            XmlNode root = oDoc.DocumentElement;
-
-            XmlElement oParentNode = oDoc.CreateElement("AlririoLiveUpdate");
-            oParentNode.SetAttribute("SN", oConfig.sSerialNo);
-            oParentNode.SetAttribute("SIID", oConfig.sSIID);
-
-            XmlElement oNode = oDoc.CreateElement("Node");
-            oNode.SetAttribute("GUID", _NodeInformation[(int)COL_Index.GUID]);
-            oNode.SetAttribute("URL", _NodeInformation[2]);
-            oNode.SetAttribute("STATUS", _NodeInformation[(int)COL_Index.Switch]);
-
-            // An empty return code leaves the Node element without text content.
-            if (_returnCode != String.Empty)
-            {
-                XmlText oTXT = oDoc.CreateTextNode(_returnCode);
-                oNode.AppendChild(oTXT);
-            }
-
-            oParentNode.AppendChild(oNode);
-            root.AppendChild(oParentNode);
-            oDoc.Save(oConfig.sFPResultFile);
-
-            oMutex.ReleaseMutex();
         }
 
         public void AddHistoryRecord(string[] _NodeInformation, bool _bResinstallable, int _returnCode)

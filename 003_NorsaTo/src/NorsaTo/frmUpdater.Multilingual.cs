@@ -50,7 +50,7 @@ namespace NorsaTo
                     case "SV-SE": res = Properties.Swedish.ResourceManager; helpFile = "Help\\Help_sv.htm"; break;
                     case "TR-TR": res = Properties.Turkish.ResourceManager; helpFile = "Help\\Help_tr.htm"; break;
                     case "SL-SI": res = Properties.Slovenian.ResourceManager; helpFile = "Help\\Help_sl.htm"; break;
-                    case "ET-EE": res = Properties.Estonian.ResourceManager; helpFile = "Help\\Help_es.htm"; break;
+                    case "ET-EE": res = Properties.Estonian.ResourceManager; helpFile = "Help\\Help_et.htm"; break;
                     case "LV-LV": res = Properties.Latvian.ResourceManager; helpFile = "Help\\Help_lv.htm"; break;
                     case "LT-LT": res = Properties.Lithuanian.ResourceManager; helpFile = "Help\\Help_lt.htm"; break;
                     // English is the fallback for any unlisted culture, so res and helpFile are

@@ -354,7 +354,7 @@ namespace NorsaTo
             tabStep2.Size = new Size(tabStep2.Size.Width, tabStep2.Size.Height - 79);
             btn_S1_ChkUpdate.Location = new Point(btn_S1_ChkUpdate.Location.X, btn_S1_ChkUpdate.Location.Y - 79);
             lab_S1_reboot.Location = new Point(lab_S1_reboot.Location.X, lab_S1_reboot.Location.Y - 79);
-            panel1.Size = new Size(panel1.Size.Width, panel1.Size.Height - 77);
+            panel1.Size = new Size(panel1.Size.Width, panel1.Size.Height - 79);
             glList_S1_Diff.Size = new Size(glList_S1_Diff.Size.Width, glList_S1_Diff.Size.Height - 79);
             txt_S1_Detail.Location = new Point(txt_S1_Detail.Location.X, txt_S1_Detail.Location.Y - 79);
             btn_S1_Install.Location = new Point(btn_S1_Install.Location.X, btn_S1_Install.Location.Y - 79);

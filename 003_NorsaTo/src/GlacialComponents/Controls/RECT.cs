@@ -31,7 +31,7 @@ namespace GlacialComponents.Controls{
 		}
 
 		public Rectangle ToRectangle(){
-			return new Rectangle(Left, Top, Right, Bottom-1);
+			return new Rectangle(Left, Top, Right-Left, Bottom-Top-1);
 		}
 	}
 }
