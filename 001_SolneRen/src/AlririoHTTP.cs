@@ -190,12 +190,10 @@ namespace SolneRen
                 return -1;
             }
 
-            Stream PostData = WebReq.GetRequestStream();
-            PostData.Write(_data, 0, _data.Length);
-            PostData.Close();
-
             try
             {
+                using (Stream PostData = WebReq.GetRequestStream())
+                    PostData.Write(_data, 0, _data.Length);
                 HttpWResponse = (HttpWebResponse)WebReq.GetResponse();
             }
             catch (ProtocolViolationException pe)
@@ -313,6 +311,8 @@ namespace SolneRen
                         int ContentLength = (int)HttpWResponse.ContentLength;
                         if (ContentLength == 0)
                         {
+                            HttpWResponse.Close();
+                            HttpWResponse = null;
                             return szResultString;
                         }
                         Encoding EncodeType = Encoding.UTF8;
@@ -348,12 +348,15 @@ namespace SolneRen
                             catch (Exception e)
                             {
                                 _szErrMsg = e.Message.ToString() + "\r\n";
+                                HttpWResponse.Close();
+                                HttpWResponse = null;
                                 return szResultString;
                             }
                         }
                         else
                         {
                             szResultString = EncodeType.GetString(ResultByteArray);
+                            File.WriteAllBytes(path, ResultByteArray);
                         }
                     }
                     else if (HttpWResponse.Headers["ALURC"] == "1")
@@ -364,6 +367,8 @@ namespace SolneRen
                         if (!System.IO.File.Exists(sLocalXmlInfo))
                         {
                             szResultString = string.Empty;
+                            HttpWResponse.Close();
+                            HttpWResponse = null;
                             return szResultString;
                         }
                         System.IO.FileStream streamReader = null;
@@ -455,6 +460,8 @@ namespace SolneRen
             }
             catch (WebException e)
             {
+                if (e.Response != null)
+                    e.Response.Close();
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
                 _szErrMsg = e.Message.ToString() + "\r\n";
@@ -473,6 +480,8 @@ namespace SolneRen
                         int ContentLength = (int)HttpWResponse.ContentLength;
                         if (ContentLength == 0)
                         {
+                            HttpWResponse.Close();
+                            HttpWResponse = null;
                             return szResultString;
                         }
                         Encoding EncodeType = Encoding.UTF8;                        
@@ -504,6 +513,8 @@ namespace SolneRen
                             catch (Exception e)
                             {
                                 _szErrMsg = e.Message.ToString() + "\r\n";
+                                HttpWResponse.Close();
+                                HttpWResponse = null;
                                 return szResultString;
                             }
                         }
@@ -520,6 +531,8 @@ namespace SolneRen
                         if (!System.IO.File.Exists(sLocalXmlInfo))
                         {
                             szResultString = string.Empty;
+                            HttpWResponse.Close();
+                            HttpWResponse = null;
                             return szResultString;
                         }
                         System.IO.FileStream streamReader = null;

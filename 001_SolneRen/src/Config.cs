@@ -538,7 +538,7 @@ namespace SolneRen
             try
             {
                 //Get current config
-                object obj = Registry.LocalMachine.OpenSubKey(REG_ALU).GetValue(KEY_BASEPATH);
+                object obj = Registry.LocalMachine.OpenSubKey(REG_ALU)?.GetValue(KEY_BASEPATH);
                 if (obj != null)
                 {
                     sInstalledDir = obj.ToString();
@@ -593,11 +593,7 @@ namespace SolneRen
                 if (VistaSecurity.IsVistaOrHigher())
                 {
                     FileSecurity fs = File.GetAccessControl(sINIPath);
-                    AuthorizationRuleCollection rules = fs.GetAccessRules(true, true, typeof(NTAccount));
-                    foreach (FileSystemAccessRule rule in rules)
-                    {
-                        fs.AddAccessRule(new FileSystemAccessRule(rule.IdentityReference.Value.ToString(), FileSystemRights.FullControl, AccessControlType.Allow));
-                    }
+                    fs.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
                     File.SetAccessControl(sINIPath, fs);
                 }
             }
@@ -729,7 +725,7 @@ namespace SolneRen
             try
             {
                 //Get current config
-                object obj = Registry.LocalMachine.OpenSubKey(REG_ALU).GetValue(KEY_BASEPATH);
+                object obj = Registry.LocalMachine.OpenSubKey(REG_ALU)?.GetValue(KEY_BASEPATH);
                 if (obj != null)
                 {
                     sInstalledDir = obj.ToString();
@@ -739,7 +735,7 @@ namespace SolneRen
                     sInstalledDir = Path.Combine(Environment.CurrentDirectory, ACERALU);
                 }
 
-                object objXmlVersion = Registry.LocalMachine.OpenSubKey(REG_ALU).GetValue("LocalVersion");
+                object objXmlVersion = Registry.LocalMachine.OpenSubKey(REG_ALU)?.GetValue("LocalVersion");
                 if (objXmlVersion != null && objXmlVersion.ToString() == "1")
                 {
                     bLocalXmlVersion = true;
@@ -1178,6 +1174,7 @@ namespace SolneRen
             FileStream fs = new FileStream(sHiddenFile, FileMode.Open, FileAccess.Read);
             StreamReader sr = new StreamReader(fs);
             string xmlContents = sr.ReadToEnd();
+            sr.Close();
 
             XmlDocument objXml = new XmlDocument();
             objXml.LoadXml(xmlContents);
@@ -1394,7 +1391,7 @@ namespace SolneRen
 
         public bool CheckUninstallVerGuid(string _szGuid, string _szVersion)
         {
-            _szGuid = _szGuid.Trim();
+            _szGuid = _szGuid.Trim().ToUpper(Common.stCultureInfo_enUS);
             if (slUninstallGuid.ContainsKey(_szGuid))
             {
                 string szValue = slUninstallGuid[_szGuid] as string;
@@ -1424,6 +1421,7 @@ namespace SolneRen
             FileStream fs = new FileStream(sHistoryFile, FileMode.Open, FileAccess.Read);
             StreamReader sr = new StreamReader(fs);
             string xmlContents = sr.ReadToEnd();
+            sr.Close();
 
             XmlDocument objXml = new XmlDocument();
             objXml.LoadXml(xmlContents);
@@ -1481,11 +1479,7 @@ namespace SolneRen
                 if (VistaSecurity.IsVistaOrHigher())
                 {
                     FileSecurity fs = File.GetAccessControl(sINIPath);
-                    AuthorizationRuleCollection rules = fs.GetAccessRules(true, true, typeof(NTAccount));
-                    foreach (FileSystemAccessRule rule in rules)
-                    {
-                        fs.AddAccessRule(new FileSystemAccessRule(rule.IdentityReference.Value.ToString(), FileSystemRights.FullControl, AccessControlType.Allow));
-                    }
+                    fs.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().Name, FileSystemRights.FullControl, AccessControlType.Allow));
                     File.SetAccessControl(sINIPath, fs);
                 }
 
@@ -1812,6 +1806,7 @@ namespace SolneRen
             RegistryKey rk = Registry.CurrentUser.CreateSubKey(REG_ALU);
             rk.SetValue(Config.KEY_PRESTATUS, _CurrentStatus);
             rk.SetValue(Config.KEY_CURRENTSTATUS, sStatus);
+            rk.Close();
 
             this._PreStatus = this._CurrentStatus; //Store the pre status
             this._CurrentStatus = sStatus; //Set new status
@@ -1822,6 +1817,7 @@ namespace SolneRen
             RegistryKey rk = Registry.CurrentUser.CreateSubKey(REG_ALU);
             rk.SetValue(Config.KEY_PRESTATUS, sPreStatus);
             rk.SetValue(Config.KEY_CURRENTSTATUS, sStatus);
+            rk.Close();
             this._PreStatus = sPreStatus;
             this._CurrentStatus = sStatus; //Set new status
         }
