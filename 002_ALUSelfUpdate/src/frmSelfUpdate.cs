@@ -130,6 +130,7 @@ namespace ALU_SelfUpdate
 
             // Draw Left Pic
             oG.DrawImage(oBM, new Rectangle(124, 435, 73, 19), new Rectangle(0, 0, 73, 19), GraphicsUnit.Pixel);
+            oBM.Dispose();
 
             // Draw Left Text
             oG.DrawString("● " + _frm_Func1, oF_S, oSB, oP1);
@@ -154,6 +155,7 @@ namespace ALU_SelfUpdate
             oRT3 = new Rectangle(oP3, oS3);
             oS4 = Size.Round(oG.MeasureString(_frm_Func4, oF, oP4, oSForm));
             oRT4 = new Rectangle(oP4, oS4);
+            oG.Dispose();
         }
 
         private void _SetMultilingualText()

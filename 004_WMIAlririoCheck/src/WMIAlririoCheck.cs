@@ -200,6 +200,7 @@ namespace WMIAlririoCheck
                     {
                         lmALUKey.SetValue("SIID", Guid.NewGuid().ToString());
                     }
+                    lmALUKey.Close();
                 }
                 lmAlririoKey.Close();
             }
