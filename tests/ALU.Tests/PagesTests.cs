@@ -73,6 +73,41 @@ namespace ALU.Tests
             return Ui.Field<GlacialList>(updater, name);
         }
 
+        /// <summary>A package of the demo server in the download folder under a name, and a history of one record of it.</summary>
+        static void HistoryOf(CoreMachine m, string package, string name, string reinstallable, Func<string, string[]> record)
+        {
+            string data = Path.Combine(CoreMachine.DataDir, "Alririo Updater");
+            string local = Path.Combine(data, "Download", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(local));
+            File.Copy(Path.Combine(m.Content, "GDFiles", package), local);
+            File.WriteAllText(Path.Combine(data, "ALU_History.xml"), "<ALU_History><Record OpDate=\"12/01/2026\" OpDateDetail=\"12/01/2026 10:20:30\" Reinstallable=\"" + reinstallable + "\" Hide=\"\" LocalPath=\"" + local + "\">"
+                + string.Join("|", record(local)) + "</Record></ALU_History>");
+        }
+
+        /// <summary>
+        /// Opens the detail of the history's first row as a user does, a step a tick: a right click
+        /// on the row once the window has listed the updates, then the menu's first item. True for a
+        /// tick that took a step.
+        /// </summary>
+        static bool OpeningFirstHistoryDetail(Form[] open, ref int step)
+        {
+            frmUpdater u = Of<frmUpdater>(open);
+            if (step == 0 && Listed(open) != null)
+            {
+                RightClickRow(u, List(u, "glList_History"), 0);
+                step = 1;
+                return true;
+            }
+            Menu menu = u == null ? null : OpenMenu(u);
+            if (step == 1 && menu != null)
+            {
+                ChooseItem(u, menu, 0);   // the detail
+                step = 2;
+                return true;
+            }
+            return false;
+        }
+
         [Fact]
         public void AHiddenUpdateLeavesTheListStaysHiddenAndCanBeRestored()
         {
@@ -147,14 +182,9 @@ namespace ALU.Tests
             using (var m = new CoreMachine())
             {
                 LogNRegistry.SetRegistry_EULA();
-                string data = Path.Combine(CoreMachine.DataDir, "Alririo Updater");
-                string package = Path.Combine(data, "Download", "DemoTool_2.1.zip");
-                Directory.CreateDirectory(Path.GetDirectoryName(package));
-                File.Copy(Path.Combine(m.Content, "GDFiles", "DemoTool_2.1.zip"), package);
-                string[] record = { "A", "2.1", "DemoTool_2.1.zip", new FileInfo(package).Length.ToString(), "N", "", "Demo Tool", "setup.exe -s", "1",
-                    "Demo Tool 2.1 fixes the start-up check.", "root", package, "Y", "{6F1C2A3B-4D5E-4F60-8172-93A4B5C6D7E8}", "N", "1", "" };
-                File.WriteAllText(Path.Combine(data, "ALU_History.xml"), "<ALU_History><Record OpDate=\"12/01/2026\" OpDateDetail=\"12/01/2026 10:20:30\" Reinstallable=\"Y\" Hide=\"\" LocalPath=\"" + package + "\">"
-                    + string.Join("|", record) + "</Record></ALU_History>");
+                string[] record = null;
+                HistoryOf(m, "DemoTool_2.1.zip", "DemoTool_2.1.zip", "Y", package => record = new[] { "A", "2.1", "DemoTool_2.1.zip", new FileInfo(package).Length.ToString(), "N", "", "Demo Tool", "setup.exe -s", "1",
+                    "Demo Tool 2.1 fixes the start-up check.", "root", package, "Y", "{6F1C2A3B-4D5E-4F60-8172-93A4B5C6D7E8}", "N", "1", "" });
                 int step = 0;
                 string[] detail = null;
                 string description = null;
@@ -162,27 +192,18 @@ namespace ALU.Tests
                 {
                     frmUpdater u = Of<frmUpdater>(open);
                     frmHistoryDetail d = Of<frmHistoryDetail>(open);
-                    Menu menu = u == null ? null : OpenMenu(u);
-                    if (step == 0 && Listed(open) != null)
-                    {
-                        RightClickRow(u, List(u, "glList_History"), 0);
-                        step = 1;
-                    }
-                    else if (step == 1 && menu != null)
+                    if (OpeningFirstHistoryDetail(open, ref step))
+                        return;
+                    if (step == 2 && d != null && d.Visible)
                     {
                         description = Ui.Field<TextBox>(u, "txt_history_Description").Text;
-                        ChooseItem(u, menu, 0);   // the detail
-                        step = 2;
-                    }
-                    else if (step == 2 && d != null && d.Visible)
-                    {
                         detail = new[] { "label_DisplayName", "label_Version", "label_Date", "label_Status", "label_Type" }.Select(n => Ui.Field<Label>(d, n).Text).ToArray();
                         Ui.Field<Button>(d, "button_Reinstall").PerformClick();
                         step = 3;
                     }
                     else if (step == 3 && u != null && CoreMachine.Status() == "4")
                     {
-                        Assert.Null(menu);
+                        Assert.Null(OpenMenu(u));
                         u.Close();
                     }
                 });
@@ -190,7 +211,7 @@ namespace ALU.Tests
                 Assert.Equal(new[] { "Demo Tool", "2.1", "Installation Date : 12/01/2026 10:20:30" }, detail.Take(3));
                 Assert.Contains("Installation Status : ", detail[3]);
                 Assert.Equal("Update Type : Application", detail[4]);
-                string[] queued = File.ReadAllLines(Path.Combine(data, "Info", "ALU_Status_1.txt"))[0].Split('|');
+                string[] queued = File.ReadAllLines(Path.Combine(CoreMachine.DataDir, "Alririo Updater", "Info", "ALU_Status_1.txt"))[0].Split('|');
                 Assert.Equal(record.Take(14), queued.Take(14));
                 Assert.Equal("", queued[14]);
             }
@@ -202,31 +223,16 @@ namespace ALU.Tests
             using (var m = new CoreMachine())
             {
                 LogNRegistry.SetRegistry_EULA();
-                string data = Path.Combine(CoreMachine.DataDir, "Alririo Updater");
-                string manual = Path.Combine(data, "Download", "Manual_1.0.zip");
-                Directory.CreateDirectory(Path.GetDirectoryName(manual));
-                File.Copy(Path.Combine(m.Content, "GDFiles", "Manual_1.1.zip"), manual);
-                string[] record = { "M", "1.0", "Manual_1.0.zip", "155", "N", "", "DX4860 User Manual", "-", "0", "The user manual, edition 1.0.", "root", manual, "Y", "", "N", "0", "" };
-                File.WriteAllText(Path.Combine(data, "ALU_History.xml"), "<ALU_History><Record OpDate=\"12/01/2026\" OpDateDetail=\"12/01/2026 10:20:30\" Reinstallable=\"N\" Hide=\"\" LocalPath=\"" + manual + "\">"
-                    + string.Join("|", record) + "</Record></ALU_History>");
+                HistoryOf(m, "Manual_1.1.zip", "Manual_1.0.zip", "N", manual => new[] { "M", "1.0", "Manual_1.0.zip", "155", "N", "", "DX4860 User Manual", "-", "0", "The user manual, edition 1.0.", "root", manual, "Y", "", "N", "0", "" });
                 int step = 0;
                 bool? reinstall = null;
                 RunMain(new string[0], open =>
                 {
                     frmUpdater u = Of<frmUpdater>(open);
                     frmHistoryDetail d = Of<frmHistoryDetail>(open);
-                    Menu menu = u == null ? null : OpenMenu(u);
-                    if (step == 0 && Listed(open) != null)
-                    {
-                        RightClickRow(u, List(u, "glList_History"), 0);
-                        step = 1;
-                    }
-                    else if (step == 1 && menu != null)
-                    {
-                        ChooseItem(u, menu, 0);   // the detail
-                        step = 2;
-                    }
-                    else if (step == 2 && d != null && d.Visible)
+                    if (OpeningFirstHistoryDetail(open, ref step))
+                        return;
+                    if (step == 2 && d != null && d.Visible)
                     {
                         reinstall = Ui.Field<Button>(d, "button_Reinstall").Enabled;
                         d.Close();
