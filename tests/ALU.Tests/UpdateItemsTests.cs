@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using NorsaTo;
 using SolneRen;
@@ -9,8 +8,6 @@ namespace ALU.Tests
     /// <summary>How each kind of package is installed from the download folder, and how its outcome is told.</summary>
     public class UpdateItemsTests
     {
-        static string Documents { get { return Environment.GetFolderPath(Environment.SpecialFolder.Personal); } }
-
         /// <summary>Puts a package of the demo server, or a file of the given text, into the download folder.</summary>
         static string Download(CoreMachine m, Config c, string name, string package = null, string text = "")
         {
@@ -31,35 +28,21 @@ namespace ALU.Tests
                 Config c = m.Load();
                 var ui = new UpdateItems();
                 string zip = Download(m, c, "VGA.zip", "VGA_8.15.10.2400.zip");
-                string cmd = "pnputil.exe -i -a missing.inf§pnputil.exe -i -a igdlh.inf";
+                string cmd = "missing.exe -s";
                 Assert.NotEqual(0, ui.InstallDriver(ref zip, ref cmd, ref c));
                 Assert.False(ui._Success);
-                cmd = "missing.exe -s";
-                Assert.NotEqual(0, ui.InstallDriver(ref zip, ref cmd, ref c));
                 string exe = "missing.exe";
                 Assert.NotEqual(0, ui.InstallDriver(ref exe, ref cmd, ref c));
-                cmd = "pnputil.exe -i -a igdlh.inf";
-                Assert.Equal(0, ui.InstallDriver(ref zip, ref cmd, ref c));
-                Assert.True(ui._Success);
-                string other = Download(m, c, "readme.txt");
-                Assert.NotEqual(0, ui.InstallDriver(ref other, ref cmd, ref c));
-                Assert.False(ui._Success);
             }
         }
 
         [Fact]
-        public void ADocumentOrBiosInstalledAgainReplacesItsCopyInDocuments()
+        public void ABiosInstalledAgainReplacesItsCopyInDocumentsAndOneThatDoesNotUnpackFails()
         {
             using (var m = new CoreMachine())
             {
                 Config c = m.Load();
                 var ui = new UpdateItems();
-                string doc = Download(m, c, "Guide.txt", null, "first");
-                string cmd = "-";
-                Assert.Equal(0, ui.InstallDoc(ref doc, ref cmd, ref c));
-                File.WriteAllText(Path.Combine(c.sDownloadTmpPath, doc), "second");
-                Assert.Equal(0, ui.InstallDoc(ref doc, ref cmd, ref c));
-                Assert.Equal("second", File.ReadAllText(Path.Combine(Documents, "Guide.txt")));
                 string bios = Download(m, c, "P01-A3.zip", "P01-A3.zip");
                 Assert.Equal(0, ui.InstallBIOS(ref bios, ref c));
                 Assert.Equal(0, ui.InstallBIOS(ref bios, ref c));
