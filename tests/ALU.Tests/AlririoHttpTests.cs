@@ -7,11 +7,6 @@ namespace ALU.Tests
     /// <summary>The update server's client calls: an empty answer must not keep the next call from the server.</summary>
     public class AlririoHttpTests
     {
-        static string Catalog(CoreMachine m)
-        {
-            return Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml");
-        }
-
         static string Url(CoreMachine m)
         {
             return "http://127.0.0.1:" + m.Port + "/ServerInfo/EN/DX4860/DX4860_XXX_EN.xml";
@@ -23,11 +18,11 @@ namespace ALU.Tests
             using (var m = new CoreMachine())
             {
                 string saved = Path.Combine(m.Root, "saved.xml");
-                byte[] catalog = File.ReadAllBytes(Catalog(m));
-                File.WriteAllText(Catalog(m), "");
+                byte[] catalog = File.ReadAllBytes(m.Catalog);
+                File.WriteAllText(m.Catalog, "");
                 string error;
                 Assert.Equal("", SolneRen.AlririoHTTP.GetXmlData(Url(m), out error, saved));
-                File.WriteAllBytes(Catalog(m), catalog);
+                File.WriteAllBytes(m.Catalog, catalog);
                 Assert.Contains("<Driver", SolneRen.AlririoHTTP.GetXmlData(Url(m), out error, saved));
                 Assert.Equal("", error);
                 Assert.Equal(catalog, File.ReadAllBytes(saved));
@@ -50,11 +45,11 @@ namespace ALU.Tests
         {
             using (var m = new CoreMachine())
             {
-                byte[] catalog = File.ReadAllBytes(Catalog(m));
-                File.WriteAllText(Catalog(m), "");
+                byte[] catalog = File.ReadAllBytes(m.Catalog);
+                File.WriteAllText(m.Catalog, "");
                 string error;
                 Assert.Equal("", NorsaTo.AlririoHTTP.GetDriverXML(Url(m), "SN", "KEY", out error));
-                File.WriteAllBytes(Catalog(m), catalog);
+                File.WriteAllBytes(m.Catalog, catalog);
                 Assert.Contains("<Driver", NorsaTo.AlririoHTTP.GetDriverXML(Url(m), "SN", "KEY", out error));
                 Assert.Equal("", error);
             }

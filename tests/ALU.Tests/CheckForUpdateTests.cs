@@ -106,7 +106,7 @@ namespace ALU.Tests
         {
             using (var m = new CoreMachine())
             {
-                File.WriteAllText(Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml"), "<Root><Driver>");
+                File.WriteAllText(m.Catalog, "<Root><Driver>");
                 Config c = m.Load();
                 var info = new ServerInfo();
                 Assert.Null(m.Check(c, info));
@@ -120,10 +120,9 @@ namespace ALU.Tests
         {
             using (var m = new CoreMachine())
             {
-                string catalog = Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml");
                 string other = Path.Combine(m.Root, "other");
                 CoreMachine.Copy(m.Content, other);
-                File.WriteAllText(catalog + ".rseq", "3");
+                File.WriteAllText(m.Catalog + ".rseq", "3");
                 int port = CoreMachine.FreePort();
                 using (new UpdateServer.UpdateServer(port, other))
                 {
@@ -144,14 +143,13 @@ namespace ALU.Tests
         {
             using (var m = new CoreMachine())
             {
-                string catalog = Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml");
-                byte[] text = File.ReadAllBytes(catalog);
-                File.WriteAllText(catalog, "");
+                byte[] text = File.ReadAllBytes(m.Catalog);
+                File.WriteAllText(m.Catalog, "");
                 Config c = m.Load();
                 var info = new ServerInfo();
                 Assert.Null(m.Check(c, info));
                 Assert.False(info._Success);
-                File.WriteAllBytes(catalog, text);
+                File.WriteAllBytes(m.Catalog, text);
                 info = new ServerInfo();
                 m.Check(c, info);
                 Assert.True(info._Success);
@@ -168,7 +166,7 @@ namespace ALU.Tests
                 c.bLocalXmlVersion = true;
                 Directory.CreateDirectory(Path.GetDirectoryName(c.sServerInfo));
                 File.WriteAllText(c.sServerInfo.Replace(".xml", "_Local.xml"), "");
-                string catalog = File.ReadAllText(Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml"));
+                string catalog = File.ReadAllText(m.Catalog);
                 File.WriteAllText(c.sAppDeployInfo, "<Root>" + catalog.Substring(catalog.IndexOf("<Application>")).Replace("InstallType=\"1\"", "InstallType=\"U\""));
                 var info = new ServerInfo();
                 ArrayList list = m.Check(c, info);

@@ -19,6 +19,8 @@ namespace ALU.Tests
     {
         public static readonly string Repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
         public static readonly string DataDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Alririo");
+        /// <summary>The program's data folder for the default brand.</summary>
+        public static readonly string Data = Path.Combine(DataDir, "Alririo Updater");
         static readonly string[] BrandDirs = { "Alririo", "Gateway", "Calmelix Bell", "pelraVo" };
         public const string LiveUpdater = @"SOFTWARE\Alririo\Live Updater";
         public const string DriverKey = @"SYSTEM\CurrentControlSet\Control\Class\{4d36e968-e325-11ce-bfc1-08002be10318}\0000";
@@ -36,6 +38,8 @@ namespace ALU.Tests
         public readonly string Content;
         public readonly int Port = FreePort();
         public string WmiData { get { return Path.Combine(Root, "wmi.xml"); } }
+        /// <summary>The demo model's English catalog, as the update server serves it.</summary>
+        public string Catalog { get { return Path.Combine(Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml"); } }
         private UpdateServer.UpdateServer server;
         private Process service;
         public string ServiceLog { get { return Path.Combine(Root, "service.log"); } }

@@ -13,12 +13,9 @@ namespace ALU.Tests
     /// <summary>Download, install, finish, self-update and fix-pack, driven through the window.</summary>
     public class InstallTests
     {
-        static string Data { get { return Path.Combine(CoreMachine.DataDir, "Alririo Updater"); } }
-
         static void EditCatalog(CoreMachine m, Func<string, string> edit)
         {
-            string catalog = Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml");
-            File.WriteAllText(catalog, edit(File.ReadAllText(catalog)));
+            File.WriteAllText(m.Catalog, edit(File.ReadAllText(m.Catalog)));
         }
 
         static string Label(frmUpdater u, string name)
@@ -63,13 +60,13 @@ namespace ALU.Tests
                 });
                 Assert.StartsWith("Downloading", progress);
                 Assert.Contains("100% Complete", progress);
-                Assert.True(File.Exists(Path.Combine(Data, "Download", "VGA_8.15.10.2400.zip")));
+                Assert.True(File.Exists(Path.Combine(CoreMachine.Data, "Download", "VGA_8.15.10.2400.zip")));
                 Assert.True(File.Exists(Path.Combine(documents, "Manual.txt")));
                 Assert.Equal(new[] { "3", "1", "0", "0" }, sums);   // driver, BIOS and manual; the tool
                 Assert.Contains("VGA_8.15.10.2400.zip Y", history);
                 Assert.Contains("DemoTool_2.1.zip FAIL_INSTALL", history);
                 Assert.Equal("Win32_OperatingSystem.Reboot", File.ReadAllText(m.WmiData + ".calls").Trim());
-                Assert.Contains("|VGA_8.15.10.2400.zip|", File.ReadAllText(Path.Combine(Data, "ALU_History.xml")));
+                Assert.Contains("|VGA_8.15.10.2400.zip|", File.ReadAllText(Path.Combine(CoreMachine.Data, "ALU_History.xml")));
                 Assert.Equal(new[] { "ALU_NP_REQ_1", "ALU_NP_REQ_Report" }, File.ReadAllLines(m.ServiceLog).Select(l => l.Split(' ').Last()));
                 for (int i = 0; i < 50 && !File.Exists(notified); i++)   // the notifier runs on its own
                     System.Threading.Thread.Sleep(100);
@@ -106,7 +103,7 @@ namespace ALU.Tests
                     }
                 });
                 Assert.Equal("1", failed);
-                string history = File.ReadAllText(Path.Combine(Data, "ALU_History.xml"));
+                string history = File.ReadAllText(Path.Combine(CoreMachine.Data, "ALU_History.xml"));
                 Assert.Matches(@"\|DemoTool_2\.1\.zip\|[^<]*\|FAIL_INSTALL\|", history);
             }
         }
@@ -143,7 +140,7 @@ namespace ALU.Tests
                     }
                 });
                 Assert.Equal("1", status);
-                Assert.False(File.Exists(Path.Combine(Data, "Download", "VGA_8.15.10.2400.zip")));
+                Assert.False(File.Exists(Path.Combine(CoreMachine.Data, "Download", "VGA_8.15.10.2400.zip")));
             }
         }
 
@@ -167,7 +164,7 @@ namespace ALU.Tests
                             Ui.Field<Button>(u, "btn_S1_Install").PerformClick();
                             step = 1;
                         }
-                        else if (step == 1 && File.Exists(Path.Combine(Data, "Download", "VGA_8.15.10.2400.zip")) && Ui.Field<object>(u, "newJob") != null)
+                        else if (step == 1 && File.Exists(Path.Combine(CoreMachine.Data, "Download", "VGA_8.15.10.2400.zip")) && Ui.Field<object>(u, "newJob") != null)
                         {
                             Choose(u, "btn_S2_Stop_Click");
                             step = 2;
@@ -190,7 +187,7 @@ namespace ALU.Tests
                     new System.Threading.Thread(() => { using (File.OpenWrite(hanging)) { } }) { IsBackground = true }.Start();
                 }
                 Assert.Equal(5, step);
-                Assert.Contains("|VGA_8.15.10.2400.zip|", File.ReadAllText(Path.Combine(Data, "ALU_History.xml")));
+                Assert.Contains("|VGA_8.15.10.2400.zip|", File.ReadAllText(Path.Combine(CoreMachine.Data, "ALU_History.xml")));
             }
         }
 
@@ -226,9 +223,9 @@ namespace ALU.Tests
                     }
                 });
                 Assert.Equal("1", onlyCount);
-                Assert.True(File.Exists(Path.Combine(Data, "Download", "DemoTool_2.1.zip")));
-                Assert.Empty(Directory.GetFiles(Data, "setup.log", SearchOption.AllDirectories));
-                string[] tool = File.ReadAllLines(Path.Combine(Data, "Info", "ALU_Status_3.txt")).Select(l => l.Split('|')).Single(f => f[2] == "DemoTool_2.1.zip");
+                Assert.True(File.Exists(Path.Combine(CoreMachine.Data, "Download", "DemoTool_2.1.zip")));
+                Assert.Empty(Directory.GetFiles(CoreMachine.Data, "setup.log", SearchOption.AllDirectories));
+                string[] tool = File.ReadAllLines(Path.Combine(CoreMachine.Data, "Info", "ALU_Status_3.txt")).Select(l => l.Split('|')).Single(f => f[2] == "DemoTool_2.1.zip");
                 Assert.Equal(new[] { "Y", "D" }, new[] { tool[12], tool[14] });
             }
         }
@@ -243,7 +240,7 @@ namespace ALU.Tests
                 long size = new FileInfo(Path.Combine(m.Content, "GDFiles", "ALU_2.0.zip")).Length;
                 EditCatalog(m, c => c.Replace("</Application>", "<Item Name=\"Alririo Live Update\" InstallType=\"A\" Version=\"2.0\" Publisher=\"Alririo\" GUID=\"{0A1B2C3D-0000-4000-8000-000000000A1B}\" InstallFile=\"ALU_2.0.zip\" FileSize=\"" + size + "\" ExecuteCmd=\"setup.exe -s\" Description=\"The updater 2.0.\" /></Application>"));
                 RunMain(new string[0], open => { });
-                string log = Path.Combine(Data, "Download", "ExcuteNow", "setup.log");
+                string log = Path.Combine(CoreMachine.Data, "Download", "ExcuteNow", "setup.log");
                 for (int i = 0; i < 100 && !File.Exists(log); i++)
                     System.Threading.Thread.Sleep(100);
                 Assert.Equal("setup.exe -s", File.ReadAllText(log).Trim());
@@ -275,9 +272,9 @@ namespace ALU.Tests
                         step = 3;
                     }
                 });
-                Assert.Contains("|DemoTool_2.1.zip|", File.ReadAllText(Path.Combine(Data, "ALU_History.xml")));
-                Assert.Contains("CheckPeriodInDays=30", File.ReadAllText(Path.Combine(Data, "_UpdaterService_CFG.ini")));
-                var result = System.Xml.Linq.XElement.Load(Path.Combine(Data, "FixPackResult.xml"));
+                Assert.Contains("|DemoTool_2.1.zip|", File.ReadAllText(Path.Combine(CoreMachine.Data, "ALU_History.xml")));
+                Assert.Contains("CheckPeriodInDays=30", File.ReadAllText(Path.Combine(CoreMachine.Data, "_UpdaterService_CFG.ini")));
+                var result = System.Xml.Linq.XElement.Load(Path.Combine(CoreMachine.Data, "FixPackResult.xml"));
                 var node = result.Elements("AlririoLiveUpdate").Single().Element("Node");
                 Assert.Equal("PTGCE02001234567", (string)result.Element("AlririoLiveUpdate").Attribute("SN"));
                 Assert.Equal(new[] { "{6F1C2A3B-4D5E-4F60-8172-93A4B5C6D7E8}", "DemoTool_2.1.zip", "Y" }, new[] { (string)node.Attribute("GUID"), (string)node.Attribute("URL"), (string)node.Attribute("STATUS") });

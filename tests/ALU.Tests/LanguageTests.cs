@@ -21,7 +21,7 @@ namespace ALU.Tests
                 {
                     string dir = Path.Combine(m.Content, "ServerInfo", language, "DX4860");
                     Directory.CreateDirectory(dir);
-                    File.Copy(Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml"), Path.Combine(dir, "DX4860_XXX_" + language + ".xml"));
+                    File.Copy(m.Catalog, Path.Combine(dir, "DX4860_XXX_" + language + ".xml"));
                 }
                 string agree = null, history = null, check = null, help = null;
                 RunMain(new string[0], open =>

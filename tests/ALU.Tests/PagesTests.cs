@@ -76,11 +76,10 @@ namespace ALU.Tests
         /// <summary>A package of the demo server in the download folder under a name, and a history of one record of it.</summary>
         static void HistoryOf(CoreMachine m, string package, string name, string reinstallable, Func<string, string[]> record)
         {
-            string data = Path.Combine(CoreMachine.DataDir, "Alririo Updater");
-            string local = Path.Combine(data, "Download", name);
+            string local = Path.Combine(CoreMachine.Data, "Download", name);
             Directory.CreateDirectory(Path.GetDirectoryName(local));
             File.Copy(Path.Combine(m.Content, "GDFiles", package), local);
-            File.WriteAllText(Path.Combine(data, "ALU_History.xml"), "<ALU_History><Record OpDate=\"12/01/2026\" OpDateDetail=\"12/01/2026 10:20:30\" Reinstallable=\"" + reinstallable + "\" Hide=\"\" LocalPath=\"" + local + "\">"
+            File.WriteAllText(Path.Combine(CoreMachine.Data, "ALU_History.xml"), "<ALU_History><Record OpDate=\"12/01/2026\" OpDateDetail=\"12/01/2026 10:20:30\" Reinstallable=\"" + reinstallable + "\" Hide=\"\" LocalPath=\"" + local + "\">"
                 + string.Join("|", record(local)) + "</Record></ALU_History>");
         }
 
@@ -143,7 +142,7 @@ namespace ALU.Tests
                 });
                 Assert.Equal("Software/Driver Updates:DX4860 (3 available)", title);
                 Assert.Equal("Hidden updates (1)", left.Trim());
-                Assert.Contains("Manual_1.1.zip", File.ReadAllText(Path.Combine(CoreMachine.DataDir, "Alririo Updater", "ALU_Hidden.xml")));
+                Assert.Contains("Manual_1.1.zip", File.ReadAllText(Path.Combine(CoreMachine.Data, "ALU_Hidden.xml")));
 
                 step = 0;
                 int before = 0, after = 0;
@@ -211,7 +210,7 @@ namespace ALU.Tests
                 Assert.Equal(new[] { "Demo Tool", "2.1", "Installation Date : 12/01/2026 10:20:30" }, detail.Take(3));
                 Assert.Contains("Installation Status : ", detail[3]);
                 Assert.Equal("Update Type : Application", detail[4]);
-                string[] queued = File.ReadAllLines(Path.Combine(CoreMachine.DataDir, "Alririo Updater", "Info", "ALU_Status_1.txt"))[0].Split('|');
+                string[] queued = File.ReadAllLines(Path.Combine(CoreMachine.Data, "Info", "ALU_Status_1.txt"))[0].Split('|');
                 Assert.Equal(record.Take(14), queued.Take(14));
                 Assert.Equal("", queued[14]);
             }

@@ -157,7 +157,7 @@ namespace ALU.Tests
                         updater.Close();
                     }
                 });
-                string ini = File.ReadAllText(Path.Combine(CoreMachine.DataDir, "Alririo Updater", "_UpdaterService_CFG.ini"));
+                string ini = File.ReadAllText(Path.Combine(CoreMachine.Data, "_UpdaterService_CFG.ini"));
                 Assert.Contains("CheckPeriodInDays=7", ini);
                 bool week = false;
                 RunMain(new string[0], open =>
@@ -203,7 +203,7 @@ namespace ALU.Tests
             using (var m = new CoreMachine())
             {
                 LogNRegistry.SetRegistry_EULA();
-                File.WriteAllText(Path.Combine(m.Content, "ServerInfo/EN/DX4860/DX4860_XXX_EN.xml"), "<Root><Driver Msg=\"?SN=\" /></Root>");
+                File.WriteAllText(m.Catalog, "<Root><Driver Msg=\"?SN=\" /></Root>");
                 bool shown = false;
                 RunMain(new[] { "-background" }, open =>
                 {
@@ -213,7 +213,7 @@ namespace ALU.Tests
                 });
                 Assert.False(shown);
                 Assert.Equal("0", CoreMachine.Status());
-                Assert.True(File.Exists(Path.Combine(CoreMachine.DataDir, "Alririo Updater", "ServerInfo_Local.xml_ori.xml")));
+                Assert.True(File.Exists(Path.Combine(CoreMachine.Data, "ServerInfo_Local.xml_ori.xml")));
             }
         }
     }
