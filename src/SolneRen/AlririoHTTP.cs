@@ -13,7 +13,7 @@ namespace SolneRen
     {
         private static Config oConfig = new Config();
         //UAT Registry settings
-        private static RegistryKey AHKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Alririo\SolneRen");
+        private static RegistryKey UatKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Alririo\SolneRen");
         private static string UAT_VALUE = "UAT";
         public const string szClientVersion = "1";
         private static HttpWebResponse HttpWResponse;
@@ -43,7 +43,7 @@ namespace SolneRen
             string szUrl = "";
             string szBaseUrlWithModelName = "";
 
-            if (AHKey != null && AHKey.GetValue(UAT_VALUE) != null)
+            if (UatKey != null && UatKey.GetValue(UAT_VALUE) != null)
             {
                 szBaseUrlWithModelName = System.IO.Path.Combine("http://203.0.113.10/ServerInfo", string.Format("{0}/{1}", oConfig.sCulture_T, oConfig.sSystemModel.Trim()));
             } 
@@ -63,7 +63,7 @@ namespace SolneRen
             string szUrl = "";
             string szBaseUrlWithModelName = "";
 
-            if (AHKey != null && AHKey.GetValue(UAT_VALUE) != null)
+            if (UatKey != null && UatKey.GetValue(UAT_VALUE) != null)
             {
                 szBaseUrlWithModelName = System.IO.Path.Combine("http://203.0.113.10/ServerInfo", string.Format("{0}/{1}", _lang, _modelName));
             }

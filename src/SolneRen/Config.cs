@@ -18,7 +18,7 @@ namespace SolneRen
 {
     class Config
     {
-        static private RegistryKey AHKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alririo\\SolneRen");
+        static private RegistryKey UatKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Alririo\\SolneRen");
         static private string UAT_VALUE = "UAT";
         public string szAlririoMsg = string.Empty;
         public string sSIID = string.Empty;
@@ -156,7 +156,7 @@ namespace SolneRen
         [DllImport("Kernel32.dll", EntryPoint = "GetPrivateProfileString")]
         private static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
 
-        public const int TotoalFileds = 17;
+        public const int TotalFields = 17;
 
         private void _GetSupportedLangID()
         {
@@ -1447,7 +1447,7 @@ namespace SolneRen
 
         public string[] FindLastInHistory(ref string[] _saItemToFind)
         {
-            string[] saDummy = new string[TotoalFileds];
+            string[] saDummy = new string[TotalFields];
 
             for (int i = 0; i < this.g_al_HistoryRecords.Count; i++)
             {
@@ -1683,9 +1683,9 @@ namespace SolneRen
                 string[] sRegion_4 = { "4", "wscn.gtm.example" };
                 string[] sRegion_Download = { "99", "global-download.example" };
 
-                if (AHKey != null)
+                if (UatKey != null)
                 {
-                    if (AHKey.GetValue(UAT_VALUE) != null)
+                    if (UatKey.GetValue(UAT_VALUE) != null)
                     {
                         sRegion_0.SetValue("10.36.141.72", 1);
                         sRegion_1.SetValue("10.36.141.73", 1);
