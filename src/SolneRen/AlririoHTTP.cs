@@ -87,7 +87,7 @@ namespace SolneRen
                 _szCurrentVersion = "ALU_" + _szCurrentVersion;
 
             Random r = new Random();
-            int iUpperBound2Byte = Convert.ToInt32(ushort.MaxValue);
+            int iUpperBound2Byte = ushort.MaxValue;
 
             string szRandomNumberPart1 = String.Format("{0:X4}", r.Next(iUpperBound2Byte));
             string szRandomNumberPart2 = String.Format("{0:X4}", r.Next(iUpperBound2Byte));
@@ -101,16 +101,13 @@ namespace SolneRen
             }
 
 
-            string szUser_Header = string.Empty;
-            szUser_Header = _szCurrentVersion + "_1" + szRandomNumber + szSignStr;
-            return szUser_Header;
+            return _szCurrentVersion + "_1" + szRandomNumber + szSignStr;
         }
 
         private static string BuildStr_Alririo_V2(string _szXmlFileHash, string _szSN)
         {
-            string szStr_Alririo = string.Empty;
             Random r = new Random();
-            int iUpperBound2Byte = Convert.ToInt32(ushort.MaxValue);
+            int iUpperBound2Byte = ushort.MaxValue;
             string szRandomNumberPart1 = String.Format("{0:X4}", r.Next(iUpperBound2Byte));
             string szRandomNumberPart2 = String.Format("{0:X4}", r.Next(iUpperBound2Byte));
             string szRandomNumber = szRandomNumberPart1 + szRandomNumberPart2;
@@ -124,8 +121,7 @@ namespace SolneRen
                 szSignStr += String.Format("{0:X2}", hashBytes[i]);
             }
 
-            szStr_Alririo = szClientVersion + _szXmlFileHash + szRandomNumber + szSignStr;
-            return szStr_Alririo;
+            return szClientVersion + _szXmlFileHash + szRandomNumber + szSignStr;
         }
 
         public static string GetXmlData(out string _szErrorMsg)
@@ -200,28 +196,26 @@ namespace SolneRen
             {
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
-                _szErrMsg = pe.Message.ToString() + "\r\n";
+                _szErrMsg = pe.Message + "\r\n";
                 return -1;
             }
             catch (NotSupportedException ne)
             {
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
-                _szErrMsg = ne.Message.ToString() + "\r\n";
+                _szErrMsg = ne.Message + "\r\n";
                 return -1;
             }
             catch (WebException e)
             {
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
-                _szErrMsg = e.Message.ToString() + "\r\n";
+                _szErrMsg = e.Message + "\r\n";
                 _szErrMsg = _szErrMsg + "Status = " + e.Status;
                 return -1;
             }
 
-            HttpStatusCode HwrStatusCode = HttpWResponse.StatusCode;
-            int iStatusCode = (int)HwrStatusCode;
-            if (iStatusCode == 200)
+            if (HttpWResponse.StatusCode == HttpStatusCode.OK)
             {
                 if (HttpWResponse.Headers.Get("ALURC") != null)
                 {
@@ -281,28 +275,26 @@ namespace SolneRen
             {
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
-                _szErrMsg = "503 " + pe.Message.ToString() + "\r\n";
+                _szErrMsg = "503 " + pe.Message + "\r\n";
                 return szResultString;
             }
             catch (NotSupportedException ne)
             {
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
-                _szErrMsg = "503 " + ne.Message.ToString() + "\r\n";
+                _szErrMsg = "503 " + ne.Message + "\r\n";
                 return szResultString;
             }
             catch (WebException e)
             {
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
-                _szErrMsg = e.Message.ToString() + "\r\n";
+                _szErrMsg = e.Message + "\r\n";
                 _szErrMsg = "503 " + _szErrMsg + "Status = " + e.Status;
                 return szResultString;
             }
 
-            HttpStatusCode HwrStatusCode = HttpWResponse.StatusCode;
-            int iStatusCode = (int)HwrStatusCode;
-            if (iStatusCode == 200)
+            if (HttpWResponse.StatusCode == HttpStatusCode.OK)
             {
                 if (HttpWResponse.Headers.Get("ALURC") != null)
                 {
@@ -347,7 +339,7 @@ namespace SolneRen
                             }
                             catch (Exception e)
                             {
-                                _szErrMsg = e.Message.ToString() + "\r\n";
+                                _szErrMsg = e.Message + "\r\n";
                                 HttpWResponse.Close();
                                 HttpWResponse = null;
                                 return szResultString;
@@ -395,7 +387,7 @@ namespace SolneRen
                     }
                     else
                     {
-                        _szErrMsg = HttpWResponse.Headers["ALURC"].ToString();
+                        _szErrMsg = HttpWResponse.Headers["ALURC"];
                         if (_szErrMsg.Contains("302"))
                             _szReSeq = HttpWResponse.Headers["RSEQ"].ToString();
                     }
@@ -448,14 +440,14 @@ namespace SolneRen
             {
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
-                _szErrMsg = "503 " + pe.Message.ToString() + "\r\n";
+                _szErrMsg = "503 " + pe.Message + "\r\n";
                 return szResultString;
             }
             catch (NotSupportedException ne)
             {
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
-                _szErrMsg = "503 " + ne.Message.ToString() + "\r\n";
+                _szErrMsg = "503 " + ne.Message + "\r\n";
                 return szResultString;
             }
             catch (WebException e)
@@ -464,14 +456,12 @@ namespace SolneRen
                     e.Response.Close();
                 if (HttpWResponse != null)
                     HttpWResponse.Close();
-                _szErrMsg = e.Message.ToString() + "\r\n";
+                _szErrMsg = e.Message + "\r\n";
                 _szErrMsg = "503 " + _szErrMsg + "Status = " + e.Status;
                 return szResultString;
             }
             
-            HttpStatusCode HwrStatusCode = HttpWResponse.StatusCode;
-            int iStatusCode = (int)HwrStatusCode;
-            if (iStatusCode == 200)
+            if (HttpWResponse.StatusCode == HttpStatusCode.OK)
             {
                 if (HttpWResponse.Headers.Get("ALURC") != null)
                 {
@@ -512,7 +502,7 @@ namespace SolneRen
                             }
                             catch (Exception e)
                             {
-                                _szErrMsg = e.Message.ToString() + "\r\n";
+                                _szErrMsg = e.Message + "\r\n";
                                 HttpWResponse.Close();
                                 HttpWResponse = null;
                                 return szResultString;
@@ -559,7 +549,7 @@ namespace SolneRen
                     }
                     else
                     {
-                        _szErrMsg = HttpWResponse.Headers["ALURC"].ToString();
+                        _szErrMsg = HttpWResponse.Headers["ALURC"];
                         if (_szErrMsg.Contains("302"))
                             _szReSeq = HttpWResponse.Headers["RSEQ"].ToString();
                     }

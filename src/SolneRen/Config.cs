@@ -1031,9 +1031,7 @@ namespace SolneRen
                         if (rkDevice.OpenSubKey(saHWMapping[0]).GetValue(KEY_DRIVER) != null)
                         {
 
-                            string[] saTmp;
-                            char[] cTmp = { '\\' };
-                            saTmp = rkDevice.OpenSubKey(saHWMapping[0]).GetValue(KEY_DRIVER).ToString().Split(cTmp);
+                            string[] saTmp = rkDevice.OpenSubKey(saHWMapping[0]).GetValue(KEY_DRIVER).ToString().Split('\\');
 
                             if (saTmp.Length == 2)
                             {
