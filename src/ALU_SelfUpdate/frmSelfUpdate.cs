@@ -221,13 +221,12 @@ namespace ALU_SelfUpdate
             // _SetMultilingualText.
             try
             {
-                UInt16 _infoInt;
-                _infoInt = GetUserDefaultUILanguage();
+                UInt16 _langID = GetUserDefaultUILanguage();
                 // Only the low byte of the language ID is kept and switched on, so every regional
                 // variant of a language lands in one case. Example: 0x0409 & 0xff = 0x09
                 // (English), 0x0C0C & 0xff = 0x0C (French).
-                UInt16 _highbit = (UInt16)(_infoInt & 0xff);
-                switch (_highbit)
+                UInt16 _primaryLangID = (UInt16)(_langID & 0xff);
+                switch (_primaryLangID)
                 {
                     #region Language Support
                     #region English [4/4](limit to vista, new process support from win7)
@@ -251,7 +250,7 @@ namespace ALU_SelfUpdate
                         // Within the 0x04 case the full ID picks the script. 0x0804 and a bare
                         // 0x04 give simplified Chinese. Any other ID ending in 04, such as 0x0404,
                         // gives traditional.
-                        if (_infoInt == 0x4 || _infoInt == 0x804) //simplified chinese
+                        if (_langID == 0x4 || _langID == 0x804) //simplified chinese
                         {
                             sCulture = "zh-CN";
                             Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-CHS");
