@@ -106,8 +106,7 @@ namespace ALU_SelfUpdate
             {
                 for (Int32 i = 0; i < sArray.Length; i++)
                 {
-                    int iTemp = Convert.ToInt32(sArray[i]);
-                    sReturn[i] = iTemp.ToString();
+                    sReturn[i] = Convert.ToInt32(sArray[i]).ToString();
                 }
             }
             catch (Exception)
@@ -173,34 +172,34 @@ namespace ALU_SelfUpdate
                 switch (sCulture.ToUpper())
                 {
                     case "ZH-TW":
-                        _frm_AppName = ALU_SelfUpdate.Properties.Traditional_Chinese.C001.ToString();
-                        _frm_Func1 = ALU_SelfUpdate.Properties.Traditional_Chinese.C002.ToString();
-                        _frm_Func2 = ALU_SelfUpdate.Properties.Traditional_Chinese.C003.ToString();
-                        _frm_Func3 = ALU_SelfUpdate.Properties.Traditional_Chinese.C004.ToString();
-                        _frm_Func4 = ALU_SelfUpdate.Properties.Traditional_Chinese.C005.ToString();
-                        _lab_S0_Title = ALU_SelfUpdate.Properties.Traditional_Chinese.C050.ToString();
-                        _lab_S0_Data = ALU_SelfUpdate.Properties.Traditional_Chinese.C051.ToString();
-                        _lab_S0_Update = ALU_SelfUpdate.Properties.Traditional_Chinese.C052.ToString();
+                        _frm_AppName = ALU_SelfUpdate.Properties.Traditional_Chinese.C001;
+                        _frm_Func1 = ALU_SelfUpdate.Properties.Traditional_Chinese.C002;
+                        _frm_Func2 = ALU_SelfUpdate.Properties.Traditional_Chinese.C003;
+                        _frm_Func3 = ALU_SelfUpdate.Properties.Traditional_Chinese.C004;
+                        _frm_Func4 = ALU_SelfUpdate.Properties.Traditional_Chinese.C005;
+                        _lab_S0_Title = ALU_SelfUpdate.Properties.Traditional_Chinese.C050;
+                        _lab_S0_Data = ALU_SelfUpdate.Properties.Traditional_Chinese.C051;
+                        _lab_S0_Update = ALU_SelfUpdate.Properties.Traditional_Chinese.C052;
                         break;
                     case "EN-US":
-                        _frm_AppName = ALU_SelfUpdate.Properties.English.C001.ToString();
-                        _frm_Func1 = ALU_SelfUpdate.Properties.English.C002.ToString();
-                        _frm_Func2 = ALU_SelfUpdate.Properties.English.C003.ToString();
-                        _frm_Func3 = ALU_SelfUpdate.Properties.English.C004.ToString();
-                        _frm_Func4 = ALU_SelfUpdate.Properties.English.C005.ToString();
-                        _lab_S0_Title = ALU_SelfUpdate.Properties.English.C050.ToString();
-                        _lab_S0_Data = ALU_SelfUpdate.Properties.English.C051.ToString();
-                        _lab_S0_Update = ALU_SelfUpdate.Properties.English.C052.ToString();
+                        _frm_AppName = ALU_SelfUpdate.Properties.English.C001;
+                        _frm_Func1 = ALU_SelfUpdate.Properties.English.C002;
+                        _frm_Func2 = ALU_SelfUpdate.Properties.English.C003;
+                        _frm_Func3 = ALU_SelfUpdate.Properties.English.C004;
+                        _frm_Func4 = ALU_SelfUpdate.Properties.English.C005;
+                        _lab_S0_Title = ALU_SelfUpdate.Properties.English.C050;
+                        _lab_S0_Data = ALU_SelfUpdate.Properties.English.C051;
+                        _lab_S0_Update = ALU_SelfUpdate.Properties.English.C052;
                         break;
                     default:
-                        _frm_AppName = ALU_SelfUpdate.Properties.English.C001.ToString();
-                        _frm_Func1 = ALU_SelfUpdate.Properties.English.C002.ToString();
-                        _frm_Func2 = ALU_SelfUpdate.Properties.English.C003.ToString();
-                        _frm_Func3 = ALU_SelfUpdate.Properties.English.C004.ToString();
-                        _frm_Func4 = ALU_SelfUpdate.Properties.English.C005.ToString();
-                        _lab_S0_Title = ALU_SelfUpdate.Properties.English.C050.ToString();
-                        _lab_S0_Data = ALU_SelfUpdate.Properties.English.C051.ToString();
-                        _lab_S0_Update = ALU_SelfUpdate.Properties.English.C052.ToString();
+                        _frm_AppName = ALU_SelfUpdate.Properties.English.C001;
+                        _frm_Func1 = ALU_SelfUpdate.Properties.English.C002;
+                        _frm_Func2 = ALU_SelfUpdate.Properties.English.C003;
+                        _frm_Func3 = ALU_SelfUpdate.Properties.English.C004;
+                        _frm_Func4 = ALU_SelfUpdate.Properties.English.C005;
+                        _lab_S0_Title = ALU_SelfUpdate.Properties.English.C050;
+                        _lab_S0_Data = ALU_SelfUpdate.Properties.English.C051;
+                        _lab_S0_Update = ALU_SelfUpdate.Properties.English.C052;
                         break;
                 }
             }
