@@ -11,7 +11,7 @@ namespace ALU.Tests
 {
     public class GlacialListTests
     {
-        /// <summary>A list as frmUpdater.7.cs configures glList_S1_Diff: a 20-px header, 20-px rows, 221 px high.</summary>
+        /// <summary>A list as frmUpdater.Designer.cs configures glList_S1_Diff: a 20-px header, 20-px rows, 221 px high.</summary>
         static GlacialList NewList(Form form, int columns)
         {
             var list = new GlacialList { HeaderHeight = 20, ItemHeight = 20, HeaderVisible = true, Selectable = true, Size = new Size(542, 221) };
