@@ -568,7 +568,7 @@ namespace NorsaTo
         {
 
             // Disable close button = Force user to download all under download list.
-            EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, 2);
+            EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, MF_DISABLED);
 
 
             tabCoALU.SelectedIndex = 3;
@@ -720,7 +720,7 @@ namespace NorsaTo
 
             // Disable close button = Force user to install all under install list.
 
-            EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, 2);
+            EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, MF_DISABLED);
 
             tabCoALU.SelectedIndex = 5;
 

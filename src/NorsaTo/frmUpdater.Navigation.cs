@@ -43,8 +43,8 @@ namespace NorsaTo
                 // Non-left clicks only set bRight. The context menu opens on a later left click
                 // while bRight is set, and that click clears it.
                 bRight = true;
-                mouse_event(0x0802, 0, 0, 100, new IntPtr());
-                mouse_event(0x0804, 0, 0, 100, new IntPtr());
+                mouse_event(MOUSEEVENTF_LEFTDOWN | MOUSEEVENTF_WHEEL, 0, 0, 100, IntPtr.Zero);
+                mouse_event(MOUSEEVENTF_LEFTUP | MOUSEEVENTF_WHEEL, 0, 0, 100, IntPtr.Zero);
             }
         }
 
@@ -91,7 +91,7 @@ namespace NorsaTo
         private void glList_Hidden_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // Escape clears only the detail text. The selection stays.
-            if (e.KeyCode.ToString() == "Escape")
+            if (e.KeyCode == Keys.Escape)
             {
                 //Hide detail
                 this.txt_Hide_Detail.Text = String.Empty;
@@ -274,7 +274,7 @@ namespace NorsaTo
                     // Bringing the window back re-applies the close-item state on the system menu
                     // while status is 2 or 3.
                     if (oConfig._CurrentStatus == "2" || oConfig._CurrentStatus == "3")
-                        EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, 0x0001);
+                        EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, MF_GRAYED);
                     break;
 
                 default:

@@ -571,8 +571,7 @@ namespace NorsaTo
 
         private void glList_History_KeyDown(object sender, KeyEventArgs e)
         {
-            string s = e.KeyCode.ToString();
-            if (s == "Escape")
+            if (e.KeyCode == Keys.Escape)
             {
                 txt_history_Description.Text = string.Empty;
             }
@@ -606,8 +605,8 @@ namespace NorsaTo
                 // pass here with the left button shows the detail menu at the click point and
                 // clears the flag.
                 bRight = true;
-                mouse_event(2050, 0, 0, 100, new IntPtr());
-                mouse_event(2052, 0, 0, 100, new IntPtr());
+                mouse_event(MOUSEEVENTF_LEFTDOWN | MOUSEEVENTF_WHEEL, 0, 0, 100, IntPtr.Zero);
+                mouse_event(MOUSEEVENTF_LEFTUP | MOUSEEVENTF_WHEEL, 0, 0, 100, IntPtr.Zero);
             }
         }
 
@@ -745,7 +744,7 @@ namespace NorsaTo
                 // window is restored.
                 if (oConfig._CurrentStatus == "2" || oConfig._CurrentStatus=="3")
                 {
-                    EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, 1);
+                    EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, MF_GRAYED);
                 }
             }
         }

@@ -26,7 +26,7 @@ namespace NorsaTo
         {
             #region " X2.1 "
 
-            EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, 0);   
+            EnableMenuItem(GetSystemMenu(this.Handle, false), SC_CLOSE, MF_ENABLED);   
 
             #endregion " 2.1 "
 
@@ -565,7 +565,7 @@ namespace NorsaTo
 
         private void glList_S2_Diff_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode.ToString() == "Escape")
+            if (e.KeyCode == Keys.Escape)
             {
                 this.txt_S1_Detail.Text = string.Empty;
             }
@@ -625,8 +625,8 @@ namespace NorsaTo
             else
             {
                 bRight = true;
-                mouse_event(0x2 | 0x800, 0, 0, 100, (IntPtr)0);
-                mouse_event(0x4 | 0x800, 0, 0, 100, (IntPtr)0);
+                mouse_event(MOUSEEVENTF_LEFTDOWN | MOUSEEVENTF_WHEEL, 0, 0, 100, IntPtr.Zero);
+                mouse_event(MOUSEEVENTF_LEFTUP | MOUSEEVENTF_WHEEL, 0, 0, 100, IntPtr.Zero);
             }
         }
 
