@@ -303,214 +303,214 @@ namespace NorsaTo
                 switch (sCulture.ToUpper(Common.stCultureInfo_enUS))
                 {
                     case "ZH-TW":
-                        _frm_AppName = NorsaTo.Properties.Traditional_Chinese.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Traditional_Chinese.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Traditional_Chinese.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Traditional_Chinese.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Traditional_Chinese.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Traditional_Chinese.C001;
+                        _msg_GAINS = NorsaTo.Properties.Traditional_Chinese.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Traditional_Chinese.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Traditional_Chinese.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Traditional_Chinese.C080;
                         break;
                     case "EN-US":
-                        _frm_AppName = NorsaTo.Properties.English.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.English.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.English.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.English.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.English.C080.ToString(); ;
+                        _frm_AppName = NorsaTo.Properties.English.C001;
+                        _msg_GAINS = NorsaTo.Properties.English.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.English.C079;
+                        _msg_RUNNING = NorsaTo.Properties.English.C076;
+                        _msg_OACUTP = NorsaTo.Properties.English.C080;
                         break;
                     case "KO-KR":
-                        _frm_AppName = NorsaTo.Properties.Korean.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Korean.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Korean.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Korean.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Korean.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Korean.C001;
+                        _msg_GAINS = NorsaTo.Properties.Korean.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Korean.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Korean.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Korean.C080;
                         break;
                     case "BG-BG":
-                        _frm_AppName = NorsaTo.Properties.Bulgarian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Bulgarian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Bulgarian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Bulgarian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Bulgarian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Bulgarian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Bulgarian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Bulgarian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Bulgarian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Bulgarian.C080;
                         break;
                     case "ZH-CN":
-                        _frm_AppName = NorsaTo.Properties.Simplified_Chinese.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Simplified_Chinese.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Simplified_Chinese.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Simplified_Chinese.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Simplified_Chinese.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Simplified_Chinese.C001;
+                        _msg_GAINS = NorsaTo.Properties.Simplified_Chinese.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Simplified_Chinese.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Simplified_Chinese.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Simplified_Chinese.C080;
                         break;
                     case "CS-CZ":
-                        _frm_AppName = NorsaTo.Properties.Czech.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Czech.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Czech.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Czech.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Czech.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Czech.C001;
+                        _msg_GAINS = NorsaTo.Properties.Czech.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Czech.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Czech.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Czech.C080;
                         break;
                     case "DA-DK":
-                        _frm_AppName = NorsaTo.Properties.Danish.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Danish.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Danish.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Danish.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Danish.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Danish.C001;
+                        _msg_GAINS = NorsaTo.Properties.Danish.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Danish.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Danish.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Danish.C080;
                         break;
                     case "DE-DE":
-                        _frm_AppName = NorsaTo.Properties.German.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.German.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.German.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.German.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.German.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.German.C001;
+                        _msg_GAINS = NorsaTo.Properties.German.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.German.C079;
+                        _msg_RUNNING = NorsaTo.Properties.German.C076;
+                        _msg_OACUTP = NorsaTo.Properties.German.C080;
                         break;
                     case "EL-GR":
-                        _frm_AppName = NorsaTo.Properties.Greek.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Greek.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Greek.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Greek.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Greek.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Greek.C001;
+                        _msg_GAINS = NorsaTo.Properties.Greek.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Greek.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Greek.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Greek.C080;
                         break;
                     case "ES-CO":
-                        _frm_AppName = NorsaTo.Properties.Spanish.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Spanish.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Spanish.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Spanish.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Spanish.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Spanish.C001;
+                        _msg_GAINS = NorsaTo.Properties.Spanish.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Spanish.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Spanish.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Spanish.C080;
                         break;
                     case "FI-FI":
-                        _frm_AppName = NorsaTo.Properties.Finnish.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Finnish.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Finnish.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Finnish.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Finnish.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Finnish.C001;
+                        _msg_GAINS = NorsaTo.Properties.Finnish.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Finnish.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Finnish.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Finnish.C080;
                         break;
                     case "FR-FR":
-                        _frm_AppName = NorsaTo.Properties.French.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.French.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.French.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.French.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.French.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.French.C001;
+                        _msg_GAINS = NorsaTo.Properties.French.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.French.C079;
+                        _msg_RUNNING = NorsaTo.Properties.French.C076;
+                        _msg_OACUTP = NorsaTo.Properties.French.C080;
                         break;
                     case "HU-HU":
-                        _frm_AppName = NorsaTo.Properties.Hungarian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Hungarian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Hungarian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Hungarian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Hungarian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Hungarian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Hungarian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Hungarian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Hungarian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Hungarian.C080;
                         break;
                     case "IT-IT":
-                        _frm_AppName = NorsaTo.Properties.Italian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Italian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Italian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Italian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Italian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Italian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Italian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Italian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Italian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Italian.C080;
                         break;
                     case "JA-JP":
-                        _frm_AppName = NorsaTo.Properties.Japanese.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Japanese.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Japanese.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Japanese.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Japanese.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Japanese.C001;
+                        _msg_GAINS = NorsaTo.Properties.Japanese.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Japanese.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Japanese.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Japanese.C080;
                         break;
                     case "NL-NL":
-                        _frm_AppName = NorsaTo.Properties.Dutch.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Dutch.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Dutch.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Dutch.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Dutch.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Dutch.C001;
+                        _msg_GAINS = NorsaTo.Properties.Dutch.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Dutch.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Dutch.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Dutch.C080;
                         break;
                     case "NB-NO":
-                        _frm_AppName = NorsaTo.Properties.Norwegian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Norwegian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Norwegian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Norwegian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Norwegian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Norwegian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Norwegian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Norwegian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Norwegian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Norwegian.C080;
                         break;
                     case "PL-PL":
-                        _frm_AppName = NorsaTo.Properties.Polish.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Polish.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Polish.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Polish.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Polish.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Polish.C001;
+                        _msg_GAINS = NorsaTo.Properties.Polish.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Polish.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Polish.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Polish.C080;
                         break;
                     case "PT-PT":
-                        _frm_AppName = NorsaTo.Properties.Portuguese.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Portuguese.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Portuguese.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Portuguese.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Portuguese.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Portuguese.C001;
+                        _msg_GAINS = NorsaTo.Properties.Portuguese.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Portuguese.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Portuguese.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Portuguese.C080;
                         break;
                     case "RO-RO":
-                        _frm_AppName = NorsaTo.Properties.Romanian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Romanian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Romanian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Romanian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Romanian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Romanian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Romanian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Romanian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Romanian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Romanian.C080;
                         break;
                     case "RU-RU":
-                        _frm_AppName = NorsaTo.Properties.Russian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Russian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Russian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Russian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Russian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Russian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Russian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Russian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Russian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Russian.C080;
                         break;
                     case "HR-HR":
-                        _frm_AppName = NorsaTo.Properties.Croatian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Croatian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Croatian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Croatian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Croatian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Croatian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Croatian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Croatian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Croatian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Croatian.C080;
                         break;
                     case "SK-SK":
-                        _frm_AppName = NorsaTo.Properties.Slovak.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Slovak.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Slovak.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Slovak.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Slovak.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Slovak.C001;
+                        _msg_GAINS = NorsaTo.Properties.Slovak.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Slovak.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Slovak.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Slovak.C080;
                         break;
                     case "SV-SE":
-                        _frm_AppName = NorsaTo.Properties.Swedish.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Swedish.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Swedish.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Swedish.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Swedish.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Swedish.C001;
+                        _msg_GAINS = NorsaTo.Properties.Swedish.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Swedish.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Swedish.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Swedish.C080;
                         break;
                     case "TR-TR":
-                        _frm_AppName = NorsaTo.Properties.Turkish.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Turkish.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Turkish.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Turkish.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Turkish.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Turkish.C001;
+                        _msg_GAINS = NorsaTo.Properties.Turkish.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Turkish.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Turkish.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Turkish.C080;
                         break;
                     case "SL-SI": // sl-SI -- Slovenian(Slovenia)
-                        _frm_AppName = NorsaTo.Properties.Slovenian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Slovenian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Slovenian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Slovenian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Slovenian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Slovenian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Slovenian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Slovenian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Slovenian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Slovenian.C080;
                         break;
                     case "ET-EE": // et-EE -- Estonian(Estonia)
-                        _frm_AppName = NorsaTo.Properties.Estonian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Estonian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Estonian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Estonian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Estonian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Estonian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Estonian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Estonian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Estonian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Estonian.C080;
                         break;
                     case "LV-LV": // lv-LV -- Latvian(Latvia)
-                        _frm_AppName = NorsaTo.Properties.Latvian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Latvian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Latvian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Latvian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Latvian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Latvian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Latvian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Latvian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Latvian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Latvian.C080;
                         break;
                     case "LT-LT": // lt-LT -- Lithuanian(Lithuania)
-                        _frm_AppName = NorsaTo.Properties.Lithuanian.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.Lithuanian.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.Lithuanian.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.Lithuanian.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.Lithuanian.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.Lithuanian.C001;
+                        _msg_GAINS = NorsaTo.Properties.Lithuanian.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.Lithuanian.C079;
+                        _msg_RUNNING = NorsaTo.Properties.Lithuanian.C076;
+                        _msg_OACUTP = NorsaTo.Properties.Lithuanian.C080;
                         break;
                     default:
-                        _frm_AppName = NorsaTo.Properties.English.C001.ToString();
-                        _msg_GAINS = NorsaTo.Properties.English.C078.ToString();
-                        _msg_PRTAWAP = NorsaTo.Properties.English.C079.ToString();
-                        _msg_RUNNING = NorsaTo.Properties.English.C076.ToString();
-                        _msg_OACUTP = NorsaTo.Properties.English.C080.ToString();
+                        _frm_AppName = NorsaTo.Properties.English.C001;
+                        _msg_GAINS = NorsaTo.Properties.English.C078;
+                        _msg_PRTAWAP = NorsaTo.Properties.English.C079;
+                        _msg_RUNNING = NorsaTo.Properties.English.C076;
+                        _msg_OACUTP = NorsaTo.Properties.English.C080;
                         break;
                 }
             }
@@ -539,7 +539,7 @@ namespace NorsaTo
                     strValue = oBrand.ToString();
                     // Only a brand found under the OEM key is logged; the Live Updater value and
                     // the fallback are not.
-                    LogNRegistry.Log2File("", strValue.ToString(), "GetBrandName()");
+                    LogNRegistry.Log2File("", strValue, "GetBrandName()");
                 }
                 else
                 {

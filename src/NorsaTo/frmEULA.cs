@@ -599,256 +599,256 @@ namespace NorsaTo
                 switch (sCulture.ToUpper(Common.stCultureInfo_enUS))
                 {
                     case "ZH-TW":
-                        _frm_AppName = NorsaTo.Properties.Traditional_Chinese.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Traditional_Chinese.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Traditional_Chinese.C001;
+                        _frm_Name = NorsaTo.Properties.Traditional_Chinese.C006;
                         // _txt_EULA copies the agreement as it is now, before SetEnvByBrand
                         // rewrites EULA, so it keeps the unbranded product name.
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Traditional_Chinese.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Traditional_Chinese.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Traditional_Chinese.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Traditional_Chinese.C008;
+                        _btn_Disagree = NorsaTo.Properties.Traditional_Chinese.C009;
+                        _balloon_text = NorsaTo.Properties.Traditional_Chinese.C055;
                         break;
 
                     case "EN-US":
-                        _frm_AppName = NorsaTo.Properties.English.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.English.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.English.C001;
+                        _frm_Name = NorsaTo.Properties.English.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.English.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.English.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.English.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.English.C008;
+                        _btn_Disagree = NorsaTo.Properties.English.C009;
+                        _balloon_text = NorsaTo.Properties.English.C055;
                         break;
 
                     case "KO-KR":
-                        _frm_AppName = NorsaTo.Properties.Korean.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Korean.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Korean.C001;
+                        _frm_Name = NorsaTo.Properties.Korean.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Korean.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Korean.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Korean.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Korean.C008;
+                        _btn_Disagree = NorsaTo.Properties.Korean.C009;
+                        _balloon_text = NorsaTo.Properties.Korean.C055;
                         break;
 
                     #region #apply Multilingual, Prefix:C20
                     case "BG-BG":
-                        _frm_AppName = NorsaTo.Properties.Bulgarian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Bulgarian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Bulgarian.C001;
+                        _frm_Name = NorsaTo.Properties.Bulgarian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Bulgarian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Bulgarian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Bulgarian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Bulgarian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Bulgarian.C009;
+                        _balloon_text = NorsaTo.Properties.Bulgarian.C055;
                         break;
                     case "ZH-CN":
-                        _frm_AppName = NorsaTo.Properties.Simplified_Chinese.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Simplified_Chinese.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Simplified_Chinese.C001;
+                        _frm_Name = NorsaTo.Properties.Simplified_Chinese.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Simplified_Chinese.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Simplified_Chinese.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Simplified_Chinese.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Simplified_Chinese.C008;
+                        _btn_Disagree = NorsaTo.Properties.Simplified_Chinese.C009;
+                        _balloon_text = NorsaTo.Properties.Simplified_Chinese.C055;
                         break;
                     case "CS-CZ":
-                        _frm_AppName = NorsaTo.Properties.Czech.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Czech.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Czech.C001;
+                        _frm_Name = NorsaTo.Properties.Czech.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Czech.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Czech.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Czech.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Czech.C008;
+                        _btn_Disagree = NorsaTo.Properties.Czech.C009;
+                        _balloon_text = NorsaTo.Properties.Czech.C055;
                         break;
                     case "DA-DK":
-                        _frm_AppName = NorsaTo.Properties.Danish.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Danish.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Danish.C001;
+                        _frm_Name = NorsaTo.Properties.Danish.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Danish.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Danish.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Danish.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Danish.C008;
+                        _btn_Disagree = NorsaTo.Properties.Danish.C009;
+                        _balloon_text = NorsaTo.Properties.Danish.C055;
                         break;
                     case "DE-DE":
-                        _frm_AppName = NorsaTo.Properties.German.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.German.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.German.C001;
+                        _frm_Name = NorsaTo.Properties.German.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.German.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.German.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.German.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.German.C008;
+                        _btn_Disagree = NorsaTo.Properties.German.C009;
+                        _balloon_text = NorsaTo.Properties.German.C055;
                         break;
                     case "EL-GR":
-                        _frm_AppName = NorsaTo.Properties.Greek.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Greek.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Greek.C001;
+                        _frm_Name = NorsaTo.Properties.Greek.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Greek.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Greek.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Greek.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Greek.C008;
+                        _btn_Disagree = NorsaTo.Properties.Greek.C009;
+                        _balloon_text = NorsaTo.Properties.Greek.C055;
                         break;
 
                     #region #apply Multilingual, Prefix:C40
                     case "ES-CO":
-                        _frm_AppName = NorsaTo.Properties.Spanish.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Spanish.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Spanish.C001;
+                        _frm_Name = NorsaTo.Properties.Spanish.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Spanish.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Spanish.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Spanish.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Spanish.C008;
+                        _btn_Disagree = NorsaTo.Properties.Spanish.C009;
+                        _balloon_text = NorsaTo.Properties.Spanish.C055;
                         break;
                     case "FI-FI":
-                        _frm_AppName = NorsaTo.Properties.Finnish.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Finnish.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Finnish.C001;
+                        _frm_Name = NorsaTo.Properties.Finnish.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Finnish.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Finnish.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Finnish.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Finnish.C008;
+                        _btn_Disagree = NorsaTo.Properties.Finnish.C009;
+                        _balloon_text = NorsaTo.Properties.Finnish.C055;
                         break;
                     case "FR-FR":
-                        _frm_AppName = NorsaTo.Properties.French.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.French.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.French.C001;
+                        _frm_Name = NorsaTo.Properties.French.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.French.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.French.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.French.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.French.C008;
+                        _btn_Disagree = NorsaTo.Properties.French.C009;
+                        _balloon_text = NorsaTo.Properties.French.C055;
                         break;
                     case "HU-HU":
-                        _frm_AppName = NorsaTo.Properties.Hungarian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Hungarian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Hungarian.C001;
+                        _frm_Name = NorsaTo.Properties.Hungarian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Hungarian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Hungarian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Hungarian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Hungarian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Hungarian.C009;
+                        _balloon_text = NorsaTo.Properties.Hungarian.C055;
                         break;
                     case "IT-IT":
-                        _frm_AppName = NorsaTo.Properties.Italian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Italian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Italian.C001;
+                        _frm_Name = NorsaTo.Properties.Italian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Italian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Italian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Italian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Italian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Italian.C009;
+                        _balloon_text = NorsaTo.Properties.Italian.C055;
                         break;
                     case "JA-JP":
-                        _frm_AppName = NorsaTo.Properties.Japanese.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Japanese.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Japanese.C001;
+                        _frm_Name = NorsaTo.Properties.Japanese.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Japanese.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Japanese.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Japanese.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Japanese.C008;
+                        _btn_Disagree = NorsaTo.Properties.Japanese.C009;
+                        _balloon_text = NorsaTo.Properties.Japanese.C055;
                         break;
                     case "NL-NL":
-                        _frm_AppName = NorsaTo.Properties.Dutch.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Dutch.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Dutch.C001;
+                        _frm_Name = NorsaTo.Properties.Dutch.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Dutch.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Dutch.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Dutch.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Dutch.C008;
+                        _btn_Disagree = NorsaTo.Properties.Dutch.C009;
+                        _balloon_text = NorsaTo.Properties.Dutch.C055;
                         break;
                     case "NB-NO":
-                        _frm_AppName = NorsaTo.Properties.Norwegian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Norwegian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Norwegian.C001;
+                        _frm_Name = NorsaTo.Properties.Norwegian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Norwegian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Norwegian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Norwegian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Norwegian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Norwegian.C009;
+                        _balloon_text = NorsaTo.Properties.Norwegian.C055;
                         break;
                     case "PL-PL":
-                        _frm_AppName = NorsaTo.Properties.Polish.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Polish.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Polish.C001;
+                        _frm_Name = NorsaTo.Properties.Polish.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Polish.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Polish.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Polish.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Polish.C008;
+                        _btn_Disagree = NorsaTo.Properties.Polish.C009;
+                        _balloon_text = NorsaTo.Properties.Polish.C055;
                         break;
                     case "PT-PT":
-                        _frm_AppName = NorsaTo.Properties.Portuguese.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Portuguese.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Portuguese.C001;
+                        _frm_Name = NorsaTo.Properties.Portuguese.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Portuguese.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Portuguese.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Portuguese.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Portuguese.C008;
+                        _btn_Disagree = NorsaTo.Properties.Portuguese.C009;
+                        _balloon_text = NorsaTo.Properties.Portuguese.C055;
                         break;
                     case "RO-RO":
-                        _frm_AppName = NorsaTo.Properties.Romanian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Romanian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Romanian.C001;
+                        _frm_Name = NorsaTo.Properties.Romanian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Romanian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Romanian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Romanian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Romanian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Romanian.C009;
+                        _balloon_text = NorsaTo.Properties.Romanian.C055;
                         break;
                     case "RU-RU":
-                        _frm_AppName = NorsaTo.Properties.Russian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Russian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Russian.C001;
+                        _frm_Name = NorsaTo.Properties.Russian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Russian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Russian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Russian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Russian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Russian.C009;
+                        _balloon_text = NorsaTo.Properties.Russian.C055;
                         break;
                     case "HR-HR":
-                        _frm_AppName = NorsaTo.Properties.Croatian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Croatian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Croatian.C001;
+                        _frm_Name = NorsaTo.Properties.Croatian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Croatian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Croatian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Croatian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Croatian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Croatian.C009;
+                        _balloon_text = NorsaTo.Properties.Croatian.C055;
                         break;
                     case "SK-SK":
-                        _frm_AppName = NorsaTo.Properties.Slovak.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Slovak.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Slovak.C001;
+                        _frm_Name = NorsaTo.Properties.Slovak.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Slovak.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Slovak.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Slovak.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Slovak.C008;
+                        _btn_Disagree = NorsaTo.Properties.Slovak.C009;
+                        _balloon_text = NorsaTo.Properties.Slovak.C055;
                         break;
                     case "SV-SE":
-                        _frm_AppName = NorsaTo.Properties.Swedish.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Swedish.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Swedish.C001;
+                        _frm_Name = NorsaTo.Properties.Swedish.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Swedish.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Swedish.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Swedish.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Swedish.C008;
+                        _btn_Disagree = NorsaTo.Properties.Swedish.C009;
+                        _balloon_text = NorsaTo.Properties.Swedish.C055;
                         break;
                     case "TR-TR":
-                        _frm_AppName = NorsaTo.Properties.Turkish.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Turkish.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Turkish.C001;
+                        _frm_Name = NorsaTo.Properties.Turkish.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Turkish.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Turkish.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Turkish.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Turkish.C008;
+                        _btn_Disagree = NorsaTo.Properties.Turkish.C009;
+                        _balloon_text = NorsaTo.Properties.Turkish.C055;
                         break;
                     case "SL-SI":
-                        _frm_AppName = NorsaTo.Properties.Slovenian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Slovenian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Slovenian.C001;
+                        _frm_Name = NorsaTo.Properties.Slovenian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Slovenian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Slovenian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Slovenian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Slovenian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Slovenian.C009;
+                        _balloon_text = NorsaTo.Properties.Slovenian.C055;
                         break;
                     case "ET-EE":
-                        _frm_AppName = NorsaTo.Properties.Estonian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Estonian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Estonian.C001;
+                        _frm_Name = NorsaTo.Properties.Estonian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Estonian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Estonian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Estonian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Estonian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Estonian.C009;
+                        _balloon_text = NorsaTo.Properties.Estonian.C055;
                         break;
                     case "LV-LV":
-                        _frm_AppName = NorsaTo.Properties.Latvian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Latvian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Latvian.C001;
+                        _frm_Name = NorsaTo.Properties.Latvian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Latvian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Latvian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Latvian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Latvian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Latvian.C009;
+                        _balloon_text = NorsaTo.Properties.Latvian.C055;
                         break;
                     case "LT-LT":
-                        _frm_AppName = NorsaTo.Properties.Lithuanian.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Lithuanian.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Lithuanian.C001;
+                        _frm_Name = NorsaTo.Properties.Lithuanian.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Lithuanian.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Lithuanian.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.Lithuanian.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.Lithuanian.C008;
+                        _btn_Disagree = NorsaTo.Properties.Lithuanian.C009;
+                        _balloon_text = NorsaTo.Properties.Lithuanian.C055;
                         break;
                     #endregion
                     #endregion
                     // Reached for the empty sCulture_F left by a failed language lookup, and for
                     // any tag without its own label.
                     default:
-                        _frm_AppName = NorsaTo.Properties.English.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.English.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.English.C001;
+                        _frm_Name = NorsaTo.Properties.English.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.English.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.English.C009.ToString();
-                        _balloon_text = NorsaTo.Properties.English.C055.ToString();
+                        _btn_Agree = NorsaTo.Properties.English.C008;
+                        _btn_Disagree = NorsaTo.Properties.English.C009;
+                        _balloon_text = NorsaTo.Properties.English.C055;
                         break;
                 }
             }
@@ -933,29 +933,29 @@ namespace NorsaTo
                 {
                     case "ZH-TW":
                         sLocale_F = "zh-TW";
-                        _frm_AppName = NorsaTo.Properties.Traditional_Chinese.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.Traditional_Chinese.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.Traditional_Chinese.C001;
+                        _frm_Name = NorsaTo.Properties.Traditional_Chinese.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.Traditional_Chinese.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.Traditional_Chinese.C009.ToString();
+                        _btn_Agree = NorsaTo.Properties.Traditional_Chinese.C008;
+                        _btn_Disagree = NorsaTo.Properties.Traditional_Chinese.C009;
                         break;
 
                     case "EN":
                         sLocale_F = "en-US";
-                        _frm_AppName = NorsaTo.Properties.English.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.English.C006.ToString();
+                        _frm_AppName = NorsaTo.Properties.English.C001;
+                        _frm_Name = NorsaTo.Properties.English.C006;
                         _txt_EULA = EULA;
-                        _btn_Agree = NorsaTo.Properties.English.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.English.C009.ToString();
+                        _btn_Agree = NorsaTo.Properties.English.C008;
+                        _btn_Disagree = NorsaTo.Properties.English.C009;
                         break;
 
                     default:
                         sLocale_F = "en-US";
-                        _frm_AppName = NorsaTo.Properties.English.C001.ToString();
-                        _frm_Name = NorsaTo.Properties.English.C006.ToString();
-                        _txt_EULA = NorsaTo.Properties.English.C007.ToString();
-                        _btn_Agree = NorsaTo.Properties.English.C008.ToString();
-                        _btn_Disagree = NorsaTo.Properties.English.C009.ToString();
+                        _frm_AppName = NorsaTo.Properties.English.C001;
+                        _frm_Name = NorsaTo.Properties.English.C006;
+                        _txt_EULA = NorsaTo.Properties.English.C007;
+                        _btn_Agree = NorsaTo.Properties.English.C008;
+                        _btn_Disagree = NorsaTo.Properties.English.C009;
                         break;
                 }
 
