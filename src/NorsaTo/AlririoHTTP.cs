@@ -46,7 +46,7 @@ namespace NorsaTo
 				_szCurrentVersion = "ALU_" + _szCurrentVersion;
 			}
 			Random rndm = new Random();
-			Int32 iBoundary = Convert.ToInt32(65535);
+			Int32 iBoundary = ushort.MaxValue;
 			// Next(65535) gives 0 to 65534, padded to exactly four hex digits.
 			string szCAB_Random_X4L = string.Format("{0:X4}", rndm.Next(iBoundary));
 			string szCAB_Random_X4U = string.Format("{0:X4}", rndm.Next(iBoundary));
@@ -58,9 +58,7 @@ namespace NorsaTo
 			{
 				szCAB_Random_X8U_SHA1_20bytesX += string.Format("{0:X2}", hashdata_szCAB_Random_X8U_SHA1_20bytes[i]);
 			}
-			string szRet = string.Empty;
-			szRet = _szCurrentVersion + "_" + szClientVersion + szCAB_Random_X8U + szCAB_Random_X8U_SHA1_20bytesX;
-			return szRet;
+			return _szCurrentVersion + "_" + szClientVersion + szCAB_Random_X8U + szCAB_Random_X8U_SHA1_20bytesX;
 		}
 
 		/// <summary>
@@ -69,14 +67,13 @@ namespace NorsaTo
 		/// </summary>
 		public static string BuildStr_Alririo_V2(string _szXmlFileHash, string _szSN)
 		{
-			string szALRIRIO_Val = string.Empty;
 			Random rndm = new Random();
-			Int32 iBoundary = Convert.ToInt32(65535);
+			Int32 iBoundary = ushort.MaxValue;
 			string szRandom_X4L = string.Format("{0:X4}", rndm.Next(iBoundary));
 			string szRandom_X4U = string.Format("{0:X4}", rndm.Next(iBoundary));
 			string szRandom_X8U = szRandom_X4L + szRandom_X4U;
 			// This drops the first random digit and leaves seven.
-			szRandom_X8U = szRandom_X8U.Substring(0 + 1);
+			szRandom_X8U = szRandom_X8U.Substring(1);
 			string szX4SHA1 = "1" + _szXmlFileHash + szRandom_X8U + _szSN + "1";
 			byte[] hashdata_XmlHash = Common.GetStringSHA1HashCode(szX4SHA1);
 			string szHashData = string.Empty;
@@ -85,8 +82,7 @@ namespace NorsaTo
 			{
 				szHashData += string.Format("{0:X2}", hashdata_XmlHash[i]);
 			}
-			szALRIRIO_Val = "1" + _szXmlFileHash + szRandom_X8U + szHashData;
-			return szALRIRIO_Val;
+			return "1" + _szXmlFileHash + szRandom_X8U + szHashData;
 		}
 
 		/// <summary>
@@ -129,7 +125,7 @@ namespace NorsaTo
 					HttpWResponse.Close();
 				}
 				LogNRegistry.Log2File("", ex, "AlririoGetDriverXML.GetDriverXML()");
-				_szErrMsg = ex.Message.ToString() + "\r\n";
+				_szErrMsg = ex.Message + "\r\n";
 				return stringXml;
 			}
 			catch (System.NotSupportedException ex)
@@ -139,7 +135,7 @@ namespace NorsaTo
 					HttpWResponse.Close();
 				}
 				LogNRegistry.Log2File("", ex, "AlririoGetDriverXML.GetDriverXML()");
-				_szErrMsg = ex.Message.ToString() + "\r\n";
+				_szErrMsg = ex.Message + "\r\n";
 				return stringXml;
 			}
 			catch (System.Net.WebException ex)
@@ -148,14 +144,13 @@ namespace NorsaTo
 				{
 					HttpWResponse.Close();
 				}
-				_szErrMsg = ex.Message.ToString() + "\r\n";
-				_szErrMsg = _szErrMsg + "Status = " + ex.Status.ToString();
+				_szErrMsg = ex.Message + "\r\n";
+				_szErrMsg = _szErrMsg + "Status = " + ex.Status;
 				return stringXml;
 			}
 			// Error statuses normally arrive as the WebException above, so this check only filters
 			// out other success codes.
-			int iStatusCode = (int)HttpWResponse.StatusCode;
-			if (iStatusCode == 200)
+			if (HttpWResponse.StatusCode == HttpStatusCode.OK)
 			{
 				string szHeader_ALURC = string.Empty;
 				if ((szHeader_ALURC = HttpWResponse.Headers.Get("ALURC")) != null)
@@ -205,7 +200,7 @@ namespace NorsaTo
 							catch (System.Exception ex)
 							{
 								LogNRegistry.Log2File("", ex, "AlririoGetDriverXML.GetDriverXML()");
-								_szErrMsg = ex.Message.ToString() + "\r\n";
+								_szErrMsg = ex.Message + "\r\n";
 								HttpWResponse.Close();
 								HttpWResponse = null;
 								return stringXml;
@@ -259,7 +254,7 @@ namespace NorsaTo
 					}
 					else
 					{
-						_szErrMsg = HttpWResponse.Headers["ALURC"].ToString();
+						_szErrMsg = HttpWResponse.Headers["ALURC"];
 						// On a 302 code the RSEQ header is passed back to the caller.
 						if (_szErrMsg.Contains("302"))
 						{
@@ -349,7 +344,7 @@ namespace NorsaTo
 					HttpWResponse.Close();
 				}
 				LogNRegistry.Log2File("", ex, "AlririoGetDriverXML.GetDriverXML()");
-				sError = ex.Message.ToString() + "\r\n";
+				sError = ex.Message + "\r\n";
 				return stringXml;
 			}
 			catch (System.NotSupportedException ex)
@@ -359,7 +354,7 @@ namespace NorsaTo
 					HttpWResponse.Close();
 				}
 				LogNRegistry.Log2File("", ex, "AlririoGetDriverXML.GetDriverXML()");
-				sError = ex.Message.ToString() + "\r\n";
+				sError = ex.Message + "\r\n";
 				return stringXml;
 			}
 			catch (System.Net.WebException ex)
@@ -368,12 +363,11 @@ namespace NorsaTo
 				{
 					HttpWResponse.Close();
 				}
-				sError = ex.Message.ToString() + "\r\n";
-				sError = sError + "Status = " + ex.Status.ToString();
+				sError = ex.Message + "\r\n";
+				sError = sError + "Status = " + ex.Status;
 				return stringXml;
 			}
-			int iStatusCode = (int)HttpWResponse.StatusCode;
-			if (iStatusCode == 200)
+			if (HttpWResponse.StatusCode == HttpStatusCode.OK)
 			{
 				if (HttpWResponse.Headers["AlririoCode"] == null)
 				{
@@ -412,7 +406,7 @@ namespace NorsaTo
 						catch (System.Exception ex)
 						{
 							LogNRegistry.Log2File("", ex, "AlririoGetDriverXML.GetDriverXML()");
-							sError = ex.Message.ToString() + "\r\n";
+							sError = ex.Message + "\r\n";
 							HttpWResponse.Close();
 							HttpWResponse = null;
 							return stringXml;
@@ -425,7 +419,7 @@ namespace NorsaTo
 				}
 				else
 				{
-					sError = "Error Code Return = " + HttpWResponse.Headers["AlririoCode"].ToString();
+					sError = "Error Code Return = " + HttpWResponse.Headers["AlririoCode"];
 					HttpWResponse.Close();
 					HttpWResponse = null;
 					return stringXml;
