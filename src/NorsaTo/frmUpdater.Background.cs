@@ -29,23 +29,18 @@ namespace NorsaTo
             this.labelFn4.Parent = this.picALU;
             this.labelFn5.Parent = this.picALU;
             this.SetEnvByBrand(b);
-            Rectangle bounds = Screen.PrimaryScreen.Bounds;
-            int height = bounds.Height;
             // The short-screen flag is set only for primary screens 600 pixels tall or less.
             // Otherwise it keeps its previous value.
-            if (height <= 600)
+            if (Screen.PrimaryScreen.Bounds.Height <= 600)
             {
                 this.m_bHeight600Short = true;
                 LogNRegistry.Log2File("", "m_bHeight600Short = true", "frmUpdater()");
             }
             this.ShowLeftPic();
-            SizeF currentAutoScaleDimensions = base.CurrentAutoScaleDimensions;
-            PointF pointF = currentAutoScaleDimensions.ToPointF();
-            float x = pointF.X;
             if (m_b120DPI)
             {
                 // This is the scale relative to 96 DPI: a width of 120 gives 1.25.
-                this.m_dDpiFactor = x / 96f;
+                this.m_dDpiFactor = base.CurrentAutoScaleDimensions.Width / 96f;
                 this.m_nDpiShift = 11;
                 this.tabCoALU.Location = new Point(171, -4);
                 this.tabCoALU.Size = new Size(604, 470);
@@ -108,17 +103,11 @@ namespace NorsaTo
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            Keys keys = keyData;
-            bool result;
-            if (keys != Keys.Up && keys != Keys.Down)
+            if (keyData != Keys.Up && keyData != Keys.Down)
             {
-                result = base.ProcessCmdKey(ref msg, keyData);
+                return base.ProcessCmdKey(ref msg, keyData);
             }
-            else
-            {
-                result = true;
-            }
-            return result;
+            return true;
         }
         private void ChangeDisplay()
         {

@@ -653,21 +653,17 @@ namespace NorsaTo
 
             // Uses the primary screen's full bounds, taskbar included. A height of 600 or less
             // turns on the short layout, which the 120-DPI rearrange methods apply.
-            Rectangle ScreenArea = Screen.PrimaryScreen.Bounds;
-            if (ScreenArea.Height <= 600)
+            if (Screen.PrimaryScreen.Bounds.Height <= 600)
             {
                 m_bHeight600Short = true;
                 LogNRegistry.Log2File("", "m_bHeight600Short = true", "frmUpdater()");
             }
 
-            SizeF d = CurrentAutoScaleDimensions;
-            PointF p = d.ToPointF();
-            float f = p.X;
             if (m_b120DPI) 
             {
-                // When the form scales by DPI, X is the screen DPI. So 120 gives a factor of 1.25
-                // and 96 gives 1.0.
-                m_dDpiFactor = f / 96;
+                // When the form scales by DPI, the width is the screen DPI. So 120 gives a factor
+                // of 1.25 and 96 gives 1.0.
+                m_dDpiFactor = CurrentAutoScaleDimensions.Width / 96;
                 m_nDpiShift = 11;
 
                 // Both branches start from the same position and size. The 120-DPI rearrange
