@@ -182,7 +182,7 @@ namespace NorsaTo
                     ntAuthority.value = new byte[6];
                     // The authority is six bytes, with the most significant byte first, so the
                     // value 5 (SECURITY_NT_AUTHORITY) goes in the last byte: {0,0,0,0,0,5}.
-                    ntAuthority.value[5] = 5;
+                    ntAuthority.value[5] = SECURITY_NT_AUTHORITY;
 
                     IntPtr admSid = IntPtr.Zero;
                     // Two sub-authorities, 32 (builtin domain) and 544 (administrators), build the
