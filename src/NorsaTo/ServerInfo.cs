@@ -1234,7 +1234,7 @@ namespace NorsaTo
             ArrayList TempList2 = new ArrayList();
             for (int si = 0; si < TempList.Count; si++)
             {
-                bool oput = true;
+                bool bKeep = true;
                 TmpDriverItem item1 = TempList[si] as TmpDriverItem;
                 for (int j = 0; j < TempList.Count; j++)
                 {
@@ -1242,11 +1242,11 @@ namespace NorsaTo
                     if ((item1.szHWID == item2.szHWID) && Common.IsVersionNewer(item2.szVersion, item1.szVersion))
                     {
                         LogNRegistry.Log2File("", string.Format("Found a dup, {0} with V{1} will be ignored.", item1.szHWID, item1.szVersion), "PurgeNodes");
-                        oput = false;
+                        bKeep = false;
                         break;
                     }
                 }
-                if (oput == true)
+                if (bKeep == true)
                 {
                     TempList2.Add(item1);
                 }
