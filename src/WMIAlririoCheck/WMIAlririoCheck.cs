@@ -12,8 +12,8 @@ namespace WMIAlririoCheck
         private static readonly String OEMReg = "Software\\OEM\\Metadata";
         private static readonly String ALRIRIOReg = "Software\\Alririo\\Live Updater";
         private static readonly String ALUSIIDReg = "Software\\Alririo\\ALU SIID";
-        private static readonly String wmiCSPQuery = "Win32_ComputerSystemProduct";
-        private static readonly String wmiCSQuery = "Win32_ComputerSystem";
+        private static readonly String wmiCSPClass = "Win32_ComputerSystemProduct";
+        private static readonly String wmiCSClass = "Win32_ComputerSystem";
         private static bool nbSelected = true;
 
         [DllImport("user32.dll")]
@@ -81,7 +81,7 @@ namespace WMIAlririoCheck
                 if (!ALUBrandDone)
                 {
                     string mfname = "";
-                    WqlObjectQuery query = new WqlObjectQuery("Select * from " + wmiCSQuery);
+                    WqlObjectQuery query = new WqlObjectQuery("Select * from " + wmiCSClass);
                     ManagementObjectSearcher wmiSearch = new ManagementObjectSearcher(query);
                     if (wmiSearch != null)
                     {
@@ -130,7 +130,7 @@ namespace WMIAlririoCheck
                         // The same searcher is reused by swapping in a query object whose text now
                         // names the product class, and that search runs only when no Manufacturer
                         // matched.
-                        query.QueryString = "Select * from " + wmiCSPQuery;
+                        query.QueryString = "Select * from " + wmiCSPClass;
                         wmiSearch.Query = query;
                         if (wmiSearch != null)
                         {
